@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO.Ports;
 using RalsaRo;
-using CETCommunicationsLibrary;
 using PelbeDex.Properties;
 using System.Collections.Generic;
 

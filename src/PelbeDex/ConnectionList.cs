@@ -54,9 +54,9 @@ namespace PelbeDex
                 if (String.Compare(info.description, "PyroBus Gateway") == 0)
                 {
                     string s = info.comport + "\nPyroBus Gateway";
-                    // The "-p" image is used when info.port_list is set and info.index is not
+                    // The "-p" image is used when info.connected_port_list is set and info.index is not
                     // negative. The first four types show the same image either way.
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -76,7 +76,7 @@ namespace PelbeDex
                 else if (String.Compare(info.description, "PyroMini Gateway") == 0)
                 {
                      string s = info.comport + "\nPyroMini Gateway";
-                     if (info.port_list != null && info.index > -1)
+                     if (info.connected_port_list != null && info.index > -1)
                      {
                          listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                          {
@@ -96,7 +96,7 @@ namespace PelbeDex
                  else if (String.Compare(info.description, "HID Tester") == 0)
                  {
                      string s = info.comport + "\nHID Tester";
-                     if (info.port_list != null && info.index > -1)
+                     if (info.connected_port_list != null && info.index > -1)
                      {
                          listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                          {
@@ -116,7 +116,7 @@ namespace PelbeDex
                 else if (String.Compare(info.description, OEM_Info.OEM.ExTemp) == 0)
                 {
                     string s = info.comport + "\n" + OEM_Info.OEM.ExTemp + " (LCT)";
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -136,7 +136,7 @@ namespace PelbeDex
                 else if (String.Compare(info.description, OEM_Info.OEM.PyroMiniUSB) == 0)
                 {
                     string s = info.comport + "\n" + OEM_Info.OEM.PyroMiniUSB;
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -156,7 +156,7 @@ namespace PelbeDex
                 else if (String.Compare(info.description, OEM_Info.OEM.PyroUSB) == 0)
                 {
                     string s = info.comport + "\n" + OEM_Info.OEM.PyroUSB;
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -176,7 +176,7 @@ namespace PelbeDex
                 else if (String.Compare(info.description, "NFC reader") == 0)
                 {
                     string s = info.comport + "\n" + "NFC reader";
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -196,7 +196,7 @@ namespace PelbeDex
                 else if (!String.Equals(info.serialno, ""))
                 {
                     string s = info.comport + "\nFTDI comport";
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -216,7 +216,7 @@ namespace PelbeDex
                 else
                 {
                     string s = info.comport;
-                    if (info.port_list != null && info.index > -1)
+                    if (info.connected_port_list != null && info.index > -1)
                     {
                         listView1.Items.Add(new System.Windows.Forms.ListViewItem()
                         {
@@ -458,7 +458,7 @@ namespace PelbeDex
                     device = null;
                     // Only the port added by this attempt is disconnected. The form then forgets
                     // both arrays, so ShowForm must be called again before Apply can be used.
-                    _port_list[_port_list.Length - 1].Disconnect();
+                    _port_list[_port_list.Length - 1].Dispose();
                     _port_list = null;
                     _port_info = null;
                     this.Hide();

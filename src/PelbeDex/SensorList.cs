@@ -851,7 +851,7 @@ namespace PelbeDex
 
                 device = null;
 
-                _port_list[_port_list.Length - 1].Disconnect();       // This should not be disconnected, if it was opened by the main module
+                _port_list[_port_list.Length - 1].Dispose();       // This should not be disconnected, if it was opened by the main module
 
                 // Clearing both fields makes the next ShowForm start from the caller's list again
                 // rather than the failed one.

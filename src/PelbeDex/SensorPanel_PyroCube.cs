@@ -56,8 +56,8 @@ namespace PelbeDex
             logger.SetTitle(OEM_Info.OEM.ProgramName + " Sampled Data");
             // Both log parameters are bounded by the device range, which is read once here; a
             // later range change on the device is not picked up.
-            logger.AddParameter(new FloatLogParameter("Unfiltered Temperature", "{0:F1}", _device, "Temperature", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units));
-            logger.AddParameter(new FloatLogParameter("Hold Temperature", "{0:F1}", _device, "FilteredTemp", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units));
+            logger.AddParameter(new FloatLogParameter("Unfiltered Temperature", "{0:F1}", _device, "Temperature", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units, false));
+            logger.AddParameter(new FloatLogParameter("Hold Temperature", "{0:F1}", _device, "FilteredTemp", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units, false));
             ChangePage(PageListItem.P_Temperature);
         }
 

@@ -51,11 +51,11 @@ namespace PelbeDex
             units = new Units();
             logger = new DataLogging();
             logger.SetTitle(OEM_Info.OEM.ProgramName + " Sampled Data");
-            logger.AddParameter(new FloatLogParameter("Unfiltered Temperature", "{0:F1}", _device, "Temperature", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units));
-            logger.AddParameter(new FloatLogParameter("Filtered Temperature", "{0:F1}", _device, "FilteredTemp", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units));
+            logger.AddParameter(new FloatLogParameter("Unfiltered Temperature", "{0:F1}", _device, "Temperature", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units, false));
+            logger.AddParameter(new FloatLogParameter("Filtered Temperature", "{0:F1}", _device, "FilteredTemp", (float)_device.Get("RangeMin"), (float)_device.Get("RangeMax"), false, units, false));
             // The sensor's own temperature uses a fixed lower bound of -20 rather than the device
             // minimum. All bounds are read once here.
-            logger.AddParameter(new FloatLogParameter("Sensor Temperature", "{0:F1}", _device, "SensorTemp", -20.0f, (float)_device.Get("RangeMax"), false, units));
+            logger.AddParameter(new FloatLogParameter("Sensor Temperature", "{0:F1}", _device, "SensorTemp", -20.0f, (float)_device.Get("RangeMax"), false, units, false));
             ChangePage(PageListItem.P_Temperature); // start on the temperature page
         }
 

@@ -51,7 +51,7 @@ namespace PelbeDex
             ClientSize = new Size(640, 480 + main_menu_height);
             int w = Size.Width;
 			int h = Size.Height;
-			sensor_panel = new Panel_Splash(new Click(autodetectDeviceToolStripMenuItem_Click));
+			sensor_panel = new Panel_Splash(new SearchClick(autodetectDeviceToolStripMenuItem_Click));
 			sensor_panel.Location = new Point(0, main_menu_height);
 			Controls.Add(sensor_panel);
 		}
@@ -434,7 +434,7 @@ namespace PelbeDex
                 main_menu_height = MainMenuStrip.Height;
             }
 
-			sensor_panel = new Panel_Splash(new Click(autodetectDeviceToolStripMenuItem_Click));
+			sensor_panel = new Panel_Splash(new SearchClick(autodetectDeviceToolStripMenuItem_Click));
 			sensor_panel.Location = new Point(0, main_menu_height);
 			Controls.Add(sensor_panel);
 
@@ -442,7 +442,7 @@ namespace PelbeDex
 			{
 				for (int i = 0; i < port_list.Length; i++)
 				{
-					port_list[i].Disconnect();
+					port_list[i].Dispose();
 				}
 			}
             port_list = null;

@@ -39,5 +39,31 @@ namespace RalsaRo
         /// </summary>
         public bool repeat;
         public int attempt;
+        public InterfaceRequest next;
+
+        public InterfaceRequest()
+        {
+        }
+
+        /// <summary>
+        /// A copy for requeueing: the data buffers are shared, since the devices decode their own.
+        /// </summary>
+        public InterfaceRequest(InterfaceRequest source)
+        {
+            command = source.command;
+            slave = source.slave;
+            address = source.address;
+            data1 = source.data1;
+            index1 = source.index1;
+            address1 = source.address1;
+            quantity1 = source.quantity1;
+            data2 = source.data2;
+            index2 = source.index2;
+            address2 = source.address2;
+            quantity2 = source.quantity2;
+            onfinish = source.onfinish;
+            repeat = source.repeat;
+            attempt = source.attempt;
+        }
     }
 }

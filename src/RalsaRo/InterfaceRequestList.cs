@@ -147,7 +147,7 @@ namespace RalsaRo
             //  PELBEMEX interface is waiting for a request
             //  if the interface is running a request, check the status and see if the request has finished
             //
-            if (_pelbemex_interface.GetMode() == Interface_Mode.InterfaceWaiting)              //  interface is waiting for a request
+            if (_pelbemex_interface.GetMode() == Interface_Modes.M_MB_IDLE)              //  interface is waiting for a request
             {
                 // IDLE means no request has finished yet, so there is no result to count and the
                 // head is simply sent.
@@ -294,7 +294,7 @@ namespace RalsaRo
         public Interface_Status Status()
         {
             // Any mode other than waiting counts as busy, whatever the last status was.
-            if (_pelbemex_interface.GetMode() != Interface_Mode.InterfaceWaiting)
+            if (_pelbemex_interface.GetMode() != Interface_Modes.M_MB_IDLE)
                 return Interface_Status.StatusBusy;
             if (_pelbemex_interface.GetStatus() == Interface_Returns.R_MB_IDLE)
                 return Interface_Status.StatusIdle;

@@ -156,6 +156,14 @@ namespace RalsaRo
 			aMode		= 128
 		};
 
+		// The codes the sensor reports in its SenType, OutputType and SenFOV registers
+		public enum SenType { CI5344 = 1, PyroMini = 2 };
+		public enum OutputType { NetworkTransmitter = 0, NetworkNonCertified = 1 };
+		public enum FieldOfView { FOV_2_1 = 0, FOV_15_1 = 1, FOV_30_1 = 2, FOV_CF = 3, FOV_XCF = 4 };
+		// ReflectedOnOff holds 0 when reflected energy compensation is off
+		public enum EnableType { EnableDisable = 0 };
+		public enum ci5344_digi_mode_t { MODE_CALIBRATION = 1 };
+
 		/// <summary>
 		/// The read buffers are filled by the request list. The write buffers are staged by the
 		/// Write methods and sent from the offset each request names.
@@ -221,7 +229,7 @@ namespace RalsaRo
 
 			// create request list entry for automatically performing register reads
 			InterfaceRequest q = new InterfaceRequest();
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.slave = SlaveAddress;
 			q.address1 = (int)ci5344_digi_address_t.aSenType;
 			q.data1 = _ReadData;
@@ -238,7 +246,7 @@ namespace RalsaRo
 			q.attempt = 0;
 			_RequestList.InsertNext(q);
 			InterfaceRequest r = new InterfaceRequest();
-			r.command = (int)Interface_Command.ReadHoldingRegisters;
+			r.command = (int)Interface_Commands.ReadHoldingRegisters;
 			r.slave = SlaveAddress;
 			r.address1 = (int)ci5344_digi_address_t.aSenType;
 			r.data1 = _ReadData;
@@ -250,7 +258,7 @@ namespace RalsaRo
 			r.attempt = 0;
 			_RequestList.InsertAtEnd(r);
 			InterfaceRequest s = new InterfaceRequest();
-			s.command = (int)Interface_Command.ReadHoldingRegisters;
+			s.command = (int)Interface_Commands.ReadHoldingRegisters;
 			s.slave = SlaveAddress;
 			s.address1 = (int)ci5344_digi_cal_address_t.aV_OTS1;
 			s.data1 = _CalReadData;
@@ -316,7 +324,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _WriteData;
 			// The three values are contiguous in both the buffer and the register map, so a single
 			// multi-register write covers them all.
@@ -343,7 +351,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _WriteData;
 			q.index2 = (int)ci5344_digi_index_t.iTransmissivity;
 			q.address2 = (int)ci5344_digi_address_t.aTransmissivity;
@@ -376,7 +384,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _WriteData;
 			q.index2 = (int)ci5344_digi_index_t.iSenType;
 			q.address2 = (int)ci5344_digi_address_t.aSenType;
@@ -403,7 +411,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _WriteData;
 			q.index2 = (int)ci5344_digi_index_t.iT_Low;
 			q.address2 = (int)ci5344_digi_address_t.aT_Low;
@@ -437,7 +445,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _CalWriteData;
 			q.index2 = (int)ci5344_digi_cal_index_t.iDACA_Lo;
 			q.address2 = (int)ci5344_digi_cal_address_t.aDACA_Lo;
@@ -471,7 +479,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _CalWriteData;
 			q.index2 = (int)ci5344_digi_cal_index_t.iDACB_Lo;
 			q.address2 = (int)ci5344_digi_cal_address_t.aDACB_Lo;
@@ -507,7 +515,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _CalWriteData;
 			q.index2 = (int)ci5344_digi_cal_index_t.iGain;
 			q.address2 = (int)ci5344_digi_cal_address_t.aGain;
@@ -535,7 +543,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _CalWriteData;
 			q.index2 = (int)ci5344_digi_cal_index_t.iOutputMode;
 			q.address2 = (int)ci5344_digi_cal_address_t.aOutputMode;
@@ -600,7 +608,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteMultipleRegisters;
+			q.command = (int)Interface_Commands.WriteMultipleRegisters;
 			q.data2 = _WriteData;
 			q.index2 = (int)ci5344_digi_index_t.iHoldMode;
 			q.address2 = (int)ci5344_digi_address_t.aHoldMode;
@@ -623,7 +631,7 @@ namespace RalsaRo
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;
-			q.command = (int)Interface_Command.WriteSingleRegister;
+			q.command = (int)Interface_Commands.WriteSingleRegister;
 			q.data2 = _WriteData;
 			q.index2 = (int)ci5344_digi_index_t.iModbusAddr;
 			q.address2 = (int)ci5344_digi_address_t.aModbusAddr;
@@ -1545,7 +1553,7 @@ namespace RalsaRo
 			{
 				// unlock
 				InterfaceRequest q = new InterfaceRequest();
-				q.command = (int)Interface_Command.WriteMultipleRegisters;
+				q.command = (int)Interface_Commands.WriteMultipleRegisters;
 				q.slave = _SlaveAddress;
 				q.address2 = (int)ci5344_digi_unlock_address_t.aMode;
 				q.data2 = _UnlockWriteData;

@@ -24,7 +24,7 @@ namespace RalsaRo
         protected byte[] _LCT485ReadData;
         protected byte[] _LCT485WriteData;
 
-        protected LookupTables.LookUp Table;
+        protected PelbeDex.LookupTables.LookUp Table;
 
         /// <summary>
         /// Divides the byte-offset addresses in the enums into register numbers. It is 1 when the
@@ -234,7 +234,7 @@ namespace RalsaRo
             else
                 address_divider = 1;
 
-            Table = new LookupTables.LookUp_8to14_Heimann();
+            Table = new PelbeDex.LookupTables.LookUp_8to14_Heimann();
 
             data_valid = false;
             data = new extemp_mini_t();

@@ -198,7 +198,7 @@ namespace RalsaRo
             // polling reads below are appended with InsertAtEnd and repeat, so in queue order the
             // unlock comes first.
             InterfaceRequest UnlockRead = new InterfaceRequest();
-            UnlockRead.command          = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            UnlockRead.command          = (byte)Interface_Commands.WriteMultipleRegisters;
             UnlockRead.slave            = SlaveAddress;
             UnlockRead.address2         = (UInt16)fibremini_unlock_address_t.aMode;
             UnlockRead.data2            = _UnlockWriteData;
@@ -212,7 +212,7 @@ namespace RalsaRo
             _RequestList.InsertNext(UnlockRead);
 
             InterfaceRequest Read       = new InterfaceRequest();
-            Read.command                = Modbus.FN_READ_HOLD_REGS;
+            Read.command                = (byte)Interface_Commands.ReadHoldingRegisters;
             Read.slave                  = SlaveAddress;
             Read.address1               = (UInt16)fibremini_address_t.aSenType;
             Read.data1                  = _ReadData;
@@ -228,7 +228,7 @@ namespace RalsaRo
             _RequestList.InsertAtEnd(Read);
 
             InterfaceRequest CalRead    = new InterfaceRequest();
-            CalRead.command             = Modbus.FN_READ_HOLD_REGS;
+            CalRead.command             = (byte)Interface_Commands.ReadHoldingRegisters;
             CalRead.slave               = SlaveAddress;
             CalRead.address1            = (UInt16)fibremini_cal_address_t.aV_OTS;
             CalRead.data1               = _CalReadData;
@@ -283,7 +283,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_SINGLE_REGISTER;
+            Write.command               = (byte)Interface_Commands.WriteSingleRegister;
             Write.address1              = (UInt16)fibremini_address_t.aSenType;
             Write.index1                = 0;
             Write.data1                 = _ReadData;
@@ -329,7 +329,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
 
             Write.data2                 = _WriteData;
             Write.index2                = (int)fibremini_index_t.iReflectedOnOff;
@@ -363,7 +363,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
 
             Write.data2                 = _WriteData;
             Write.index2                = 0;
@@ -388,7 +388,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
             Write.address1              = (UInt16)fibremini_address_t.aSenType;
             Write.index1                = 0;
             Write.data1                 = _ReadData;
@@ -413,7 +413,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
             Write.address1              = (UInt16)fibremini_address_t.aSenType;
             Write.index1                = 0;
             Write.data1                 = _ReadData;
@@ -444,7 +444,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
            
             Write.data2                 = _WriteData;
             Write.index2                = (int)fibremini_index_t.iT_Low;
@@ -479,7 +479,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
           
             Write.data2                 = _CalWriteData;
             Write.index2                = (int)fibremini_cal_index_t.iDACA_Lo;
@@ -514,7 +514,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
          
             Write.data2                 = _CalWriteData;
             Write.index2                = (int)fibremini_cal_index_t.iGain;
@@ -540,7 +540,7 @@ namespace RalsaRo
             
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
 
             Write.data2                 = _CalWriteData;
             Write.index2                = (int)fibremini_cal_index_t.iOutputMode;
@@ -613,7 +613,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
            
             Write.data2                 = _WriteData;
             Write.index2                = (int)fibremini_index_t.iHoldMode;
@@ -639,7 +639,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_SINGLE_REGISTER;
+            Write.command               = (byte)Interface_Commands.WriteSingleRegister;
             Write.data2                 = _WriteData;
             Write.index2                = (int)fibremini_index_t.iModbusAddress;
             Write.address2              = (UInt16)fibremini_address_t.aModbusAddress;
@@ -667,7 +667,7 @@ namespace RalsaRo
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;
-            Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+            Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
            
             Write.data2                 = _CalWriteData;
             Write.index2                = (int)fibremini_cal_index_t.ikO;
@@ -1315,7 +1315,7 @@ namespace RalsaRo
             else if (_RequestList.Status() == Interface_Status.StatusException)
             {
                 InterfaceRequest Write = new InterfaceRequest();
-                Write.command               = Modbus.FN_WRITE_MULTIPLE_REGISTERS;
+                Write.command               = (byte)Interface_Commands.WriteMultipleRegisters;
                 Write.slave                 = _SlaveAddress;
                 Write.address2              = (UInt16)fibremini_unlock_address_t.aMode;
                 Write.data2                 = _UnlockWriteData;

@@ -196,7 +196,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
 
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fReadMultipleRegisters;
+            r.command = (byte)Interface_Commands.ReadHoldingRegisters;
             r.slave = SlaveAddress;
             r.address1 = (ushort)pyrocouple_address_t.aSenType;
             r.data1 = _ReadData;
@@ -274,7 +274,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             // The request holds a reference to _WriteData, not a copy, so it sends whatever the
             // shared buffer holds at send time. Each write fills only its own register range. A
             // second write to the same registers before the first goes out makes the earlier
@@ -302,7 +302,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iTransmissivity;
             r.address2 = (ushort)pyrocouple_address_t.aTransmissivity;
@@ -329,7 +329,7 @@ namespace RalsaRo
                 InterfaceRequest r;
                 r = new InterfaceRequest();
                 r.slave = _SlaveAddress;
-                r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteSingleRegister;
+                r.command = (byte)Interface_Commands.WriteSingleRegister;
                 r.data2 = _WriteData;
                 r.index2 = (ushort)pyrocouple_index_t.iSenType;
                 r.address2 = (ushort)pyrocouple_address_t.aSenType;
@@ -355,7 +355,7 @@ namespace RalsaRo
                 InterfaceRequest r;
                 r = new InterfaceRequest();
                 r.slave = _SlaveAddress;
-                r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+                r.command = (byte)Interface_Commands.WriteMultipleRegisters;
                 r.data2 = _WriteData;
                 r.index2 = (ushort)pyrocouple_index_t.iSerialNo;
                 r.address2 = (ushort)pyrocouple_address_t.aSerialNo;
@@ -374,7 +374,7 @@ namespace RalsaRo
                 InterfaceRequest r;
                 r = new InterfaceRequest();
                 r.slave = _SlaveAddress;
-                r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteSingleRegister;
+                r.command = (byte)Interface_Commands.WriteSingleRegister;
                 r.data2 = _WriteData;
                 r.index2 = (ushort)pyrocouple_index_t.iSenFOV;
                 r.address2 = (ushort)pyrocouple_address_t.aSenFOV;
@@ -408,7 +408,7 @@ namespace RalsaRo
 
             InterfaceRequest r =  new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.quantity2 = 0;
             r.repeat = false;
@@ -461,7 +461,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.ikV2;
             r.address2 = (ushort)pyrocouple_address_t.akV2;
@@ -483,7 +483,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteSingleRegister;
+            r.command = (byte)Interface_Commands.WriteSingleRegister;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iOutputType;
             r.address2 = (ushort)pyrocouple_address_t.aOutputType;
@@ -520,7 +520,7 @@ namespace RalsaRo
 
                 InterfaceRequest r = new InterfaceRequest();
                 r.slave = _SlaveAddress;
-                r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+                r.command = (byte)Interface_Commands.WriteMultipleRegisters;
                 r.data2 = _WriteData;
                 r.index2 = (ushort)pyrocouple_index_t.iConfig;
                 r.address2 = (ushort)pyrocouple_address_t.aConfig;
@@ -547,7 +547,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iT_Low;
             r.address2 = (ushort)pyrocouple_address_t.aT_Low;
@@ -581,7 +581,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iDACI_Lo;
             r.address2 = (ushort)pyrocouple_address_t.aDACI_Lo;
@@ -614,7 +614,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iDACV_Lo;
             r.address2 = (ushort)pyrocouple_address_t.aDACV_Lo;
@@ -647,7 +647,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iDACV_Lo2;
             r.address2 = (ushort)pyrocouple_address_t.aDACV_Lo2;
@@ -679,7 +679,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iGain;
             r.address2 = (ushort)pyrocouple_address_t.aGain;
@@ -719,7 +719,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteSingleRegister;
+            r.command = (byte)Interface_Commands.WriteSingleRegister;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iOutputMode;
             r.address2 = (ushort)pyrocouple_address_t.aOutputMode;
@@ -766,7 +766,7 @@ namespace RalsaRo
             }
 
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.repeat = false;
             r.attempt = 0;
@@ -830,7 +830,7 @@ namespace RalsaRo
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
-            r.command = (uint)PelbemexModbusDevice.FunctionCode.fWriteMultipleRegisters;
+            r.command = (byte)Interface_Commands.WriteMultipleRegisters;
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iHoldMode;
             r.address2 = (ushort)pyrocouple_address_t.aHoldMode;

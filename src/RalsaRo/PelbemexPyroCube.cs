@@ -197,7 +197,7 @@ namespace RalsaRo
                     {
                 // Step 0 runs only once, at start-up: firmware register, one register.
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aFirmware;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iFirmware; request.quantity1 = 1;
@@ -214,7 +214,7 @@ namespace RalsaRo
                 case 1:
                 {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aBaudRate;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iBaudRate; request.quantity1 = 3;
@@ -229,7 +229,7 @@ namespace RalsaRo
                 case 2:
                 {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aRangeMax;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iRangeMax; request.quantity1 = 3;
@@ -243,7 +243,7 @@ namespace RalsaRo
                 case 3:
                 {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aCorrectionGain;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iCorrectionGain; request.quantity1 = 2;
@@ -258,7 +258,7 @@ namespace RalsaRo
                 case 4:
                 {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aExtPinFunction;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iExtPinFunction; request.quantity1 = 2;
@@ -272,7 +272,7 @@ namespace RalsaRo
                 case 5:
                     {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aTemperature;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iTemperature; request.quantity1 = 4;
@@ -286,7 +286,7 @@ namespace RalsaRo
                 case 6:
                     {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aAlarmHi;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iAlarmHi; request.quantity1 = 6;
@@ -300,7 +300,7 @@ namespace RalsaRo
                 case 7:
                     {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aReflectedOnOff;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iReflectedOnOff; request.quantity1 = 3;
@@ -314,7 +314,7 @@ namespace RalsaRo
                 case 8:
                     {
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aJudgementSwitching;
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iJudgementSwitching; request.quantity1 = 12;
@@ -328,7 +328,7 @@ namespace RalsaRo
                 case 9:
                     {
                         InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                         request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aEmissivitySaved;
                         request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iEmissivitySaved; request.quantity1 = 2;
@@ -342,7 +342,7 @@ namespace RalsaRo
                 case 10:
                     {
                         InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                         request.slave = _SlaveAddress;
                         request.address1 = (ushort)pyrocube_address_t.aReflectedValue;
                         request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iReflectedValue; request.quantity1 = 2;
@@ -359,7 +359,7 @@ namespace RalsaRo
                 InterfaceRequest request = new InterfaceRequest();
                         // Writes 0 to the external pin function register.
                         _WriteData[(int)pyrocube_index_t.iExtPinFunction] = 0; _WriteData[(int)pyrocube_index_t.iExtPinFunction + 1] = 0;
-                        request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+                        request.command = (byte)Interface_Commands.PresetSingleRegister;
                 request.slave = _SlaveAddress;
                         request.address2 = (ushort)pyrocube_address_t.aExtPinFunction;
                 request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iExtPinFunction; request.quantity2 = 1;
@@ -374,7 +374,7 @@ namespace RalsaRo
                 InterfaceRequest request = new InterfaceRequest();
                         // Writes 1 to the laser register, low byte first.
                         _WriteData[(int)pyrocube_index_t.iLaserOnOff] = 1; _WriteData[(int)pyrocube_index_t.iLaserOnOff + 1] = 0;
-                        request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+                        request.command = (byte)Interface_Commands.PresetSingleRegister;
                 request.slave = _SlaveAddress;
                         request.address2 = (ushort)pyrocube_address_t.aLaserOnOff;
                 request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iLaserOnOff; request.quantity2 = 1;
@@ -389,7 +389,7 @@ namespace RalsaRo
                 InterfaceRequest request = new InterfaceRequest();
                         // Writes 0 to the sample hold register.
                         _WriteData[(int)pyrocube_index_t.iSampleHold] = 0; _WriteData[(int)pyrocube_index_t.iSampleHold + 1] = 0;
-                        request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+                        request.command = (byte)Interface_Commands.PresetSingleRegister;
                 request.slave = _SlaveAddress;
                         request.address2 = (ushort)pyrocube_address_t.aSampleHold;
                 request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iSampleHold; request.quantity2 = 1;
@@ -404,7 +404,7 @@ namespace RalsaRo
                 InterfaceRequest request = new InterfaceRequest();
                         // Writes 0 to the peak hold reset type register.
                         _WriteData[(int)pyrocube_index_t.iPeakHoldResetType] = 0; _WriteData[(int)pyrocube_index_t.iPeakHoldResetType + 1] = 0;
-                        request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+                        request.command = (byte)Interface_Commands.PresetSingleRegister;
                 request.slave = _SlaveAddress;
                         request.address2 = (ushort)pyrocube_address_t.aPeakHoldResetType;
                 request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iPeakHoldResetType; request.quantity2 = 1;
@@ -418,7 +418,7 @@ namespace RalsaRo
                     {
                 // Reads one register at aTrial plus Offset into the iTrial slot.
                 InterfaceRequest request = new InterfaceRequest();
-                        request.command = InterfaceRequest.FunctionCode.READ_HOLDING_REGISTERS;
+                        request.command = (byte)Interface_Commands.ReadHoldingRegisters;
                 request.slave = _SlaveAddress;
                         request.address1 = (ushort)(pyrocube_address_t.aTrial + Offset);
                 request.data1 = _ReadData; request.index1 = (int)pyrocube_index_t.iTrial; request.quantity1 = 1;
@@ -680,7 +680,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iLaserOnOff;
             request.address2 = (ushort)pyrocube_address_t.aLaserOnOff;
             request.quantity2 = 1;
@@ -723,7 +723,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iEmissivitySaved;
             request.address2 = (ushort)pyrocube_address_t.aEmissivitySaved;
             request.quantity2 = 1;
@@ -737,7 +737,7 @@ namespace RalsaRo
 
             InterfaceRequest request2 = new InterfaceRequest();
             request2.slave = _SlaveAddress;
-            request2.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request2.command = (byte)Interface_Commands.PresetSingleRegister;
             request2.data2 = _WriteData; request2.index2 = (int)pyrocube_index_t.iReflectedValue;
             request2.address2 = (ushort)pyrocube_address_t.aReflectedValue;
             request2.quantity2 = 1;
@@ -751,7 +751,7 @@ namespace RalsaRo
 
             InterfaceRequest request3 = new InterfaceRequest();
             request3.slave = _SlaveAddress;
-            request3.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request3.command = (byte)Interface_Commands.PresetSingleRegister;
             request3.data2 = _WriteData; request3.index2 = (int)pyrocube_index_t.iReflectedOnOff;
             request3.address2 = (ushort)pyrocube_address_t.aReflectedOnOff;
             request3.quantity2 = 1;
@@ -779,7 +779,7 @@ namespace RalsaRo
             
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iT_High;
             request.address2 = (ushort)pyrocube_address_t.aT_High;
             request.quantity2 = 1;
@@ -793,7 +793,7 @@ namespace RalsaRo
 
             InterfaceRequest request2 = new InterfaceRequest();
             request2.slave = _SlaveAddress;
-            request2.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request2.command = (byte)Interface_Commands.PresetSingleRegister;
             request2.data2 = _WriteData; request2.index2 = (int)pyrocube_index_t.iT_Low;
             request2.address2 = (ushort)pyrocube_address_t.aT_Low;
             request2.quantity2 = 1;
@@ -820,7 +820,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iCorrectionGain;
             request.address2 = (ushort)pyrocube_address_t.aCorrectionGain;
             request.quantity2 = 1;
@@ -834,7 +834,7 @@ namespace RalsaRo
 
             InterfaceRequest request2 = new InterfaceRequest();
             request2.slave = _SlaveAddress;
-            request2.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request2.command = (byte)Interface_Commands.PresetSingleRegister;
             request2.data2 = _WriteData; request2.index2 = (int)pyrocube_index_t.iCorrectionOffset;
             request2.address2 = (ushort)pyrocube_address_t.aCorrectionOffset;
             request2.quantity2 = 1;
@@ -857,7 +857,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iPolarityOnError;
             request.address2 = (ushort)pyrocube_address_t.aPolarityOnError;
             request.quantity2 = 1;
@@ -888,7 +888,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iOutputTemp;
             request.address2 = (ushort)pyrocube_address_t.aOutputTemp;
             request.quantity2 = 1;
@@ -911,7 +911,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iOutputType;
             request.address2 = (ushort)pyrocube_address_t.aOutputType;
             request.quantity2 = 1;
@@ -953,7 +953,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iAveragePeriod;
             request.address2 = (ushort)pyrocube_address_t.aAveragePeriod;
             request.quantity2 = 1;
@@ -977,7 +977,7 @@ namespace RalsaRo
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
-            request.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request.command = (byte)Interface_Commands.PresetSingleRegister;
             request.data2 = _WriteData; request.index2 = (int)pyrocube_index_t.iPeakHoldResetTime;
             request.address2 = (ushort)pyrocube_address_t.aPeakHoldResetTime;
             request.quantity2 = 1;
@@ -994,7 +994,7 @@ namespace RalsaRo
 
             InterfaceRequest request2 = new InterfaceRequest();
             request2.slave = _SlaveAddress;
-            request2.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request2.command = (byte)Interface_Commands.PresetSingleRegister;
             request2.data2 = _WriteData; request2.index2 = (int)pyrocube_index_t.iPeakHoldDischargeLevel;
             request2.address2 = (ushort)pyrocube_address_t.aPeakHoldDischargeLevel;
             request2.quantity2 = 1;
@@ -1011,7 +1011,7 @@ namespace RalsaRo
 
             InterfaceRequest request3 = new InterfaceRequest();
             request3.slave = _SlaveAddress;
-            request3.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request3.command = (byte)Interface_Commands.PresetSingleRegister;
             request3.data2 = _WriteData; request3.index2 = (int)pyrocube_index_t.iPeakHoldResetType;
             request3.address2 = (ushort)pyrocube_address_t.aPeakHoldResetType;
             request3.quantity2 = 1;
@@ -1028,7 +1028,7 @@ namespace RalsaRo
 
             InterfaceRequest request4 = new InterfaceRequest();
             request4.slave = _SlaveAddress;
-            request4.command = InterfaceRequest.FunctionCode.PRESET_SINGLE_REGISTER;
+            request4.command = (byte)Interface_Commands.PresetSingleRegister;
             request4.data2 = _WriteData; request4.index2 = (int)pyrocube_index_t.iPeakHold;
             request4.address2 = (ushort)pyrocube_address_t.aPeakHold;
             request4.quantity2 = 1;

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using static PelbeDex.LookupTables;
+using PelbeDex.LookupTables;
 
 namespace RalsaRo
 {
@@ -188,7 +188,7 @@ namespace RalsaRo
             _RequestList.InsertAtEnd(iReadRequest);
 
             InterfaceRequest iCalReadRequest = new InterfaceRequest();
-            iCalReadRequest.command = InterfaceCommand.READ_HOLDING_REGISTERS;
+            iCalReadRequest.command = (byte)Interface_Commands.ReadHoldingRegisters;
             iCalReadRequest.slave = SlaveAddress;
             iCalReadRequest.address1 = (byte) pyromini_cal_address_t.aDACA_Lo;
             iCalReadRequest.data1 = _CalReadData;
@@ -260,9 +260,9 @@ namespace RalsaRo
             // and status. This relies on those three sitting next to each other.
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _WriteData;
-            nRequest.index2 = (uint)pyromini_index_t.iEmissivity;
+            nRequest.index2 = (int)pyromini_index_t.iEmissivity;
             nRequest.address2 = (byte)pyromini_address_t.aEmissivity;
             nRequest.quantity2 = 3;
             nRequest.repeat = false;
@@ -293,9 +293,9 @@ namespace RalsaRo
             _CalWriteData[(int)pyromini_index_t.iSensorid + 3] = (byte)(val >> 24);
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _CalWriteData;
-            nRequest.index2 = (uint)pyromini_index_t.iSensorid;
+            nRequest.index2 = (int)pyromini_index_t.iSensorid;
             nRequest.address2 = (byte)pyromini_address_t.aSensorid;
             nRequest.quantity2 = 2;
             nRequest.repeat = false;
@@ -317,9 +317,9 @@ namespace RalsaRo
             _WriteData[(int)pyromini_index_t.iT_Low + 3] = (byte)((ushort)Math.Round(T_High * 10) >> 8);
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _WriteData;
-            nRequest.index2 = (uint)pyromini_index_t.iT_Low;
+            nRequest.index2 = (int)pyromini_index_t.iT_Low;
             nRequest.address2 = (byte)pyromini_address_t.aT_Low;
             nRequest.quantity2 = 2;
             nRequest.repeat = false;
@@ -342,9 +342,9 @@ namespace RalsaRo
 
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _CalWriteData;
-            nRequest.index2 = (uint)pyromini_cal_index_t.iDACA_Lo;
+            nRequest.index2 = (int)pyromini_cal_index_t.iDACA_Lo;
             nRequest.address2 = (byte)pyromini_cal_address_t.aDACA_Lo;
             nRequest.quantity2 = 2;
             nRequest.repeat = false;
@@ -367,9 +367,9 @@ namespace RalsaRo
 
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _CalWriteData;
-            nRequest.index2 = (uint)pyromini_cal_index_t.iGain;
+            nRequest.index2 = (int)pyromini_cal_index_t.iGain;
             nRequest.address2 = (byte)pyromini_cal_address_t.aGain;
             nRequest.quantity2 = 2;
             nRequest.repeat = false;
@@ -391,9 +391,9 @@ namespace RalsaRo
 
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_SINGLE_REGISTER;
+            nRequest.command = (byte)Interface_Commands.WriteSingleRegister;
             nRequest.data2 = _CalWriteData;
-            nRequest.index2 = (uint)pyromini_cal_index_t.iMode;
+            nRequest.index2 = (int)pyromini_cal_index_t.iMode;
             nRequest.address2 = (byte)pyromini_cal_address_t.aMode;
             nRequest.quantity2 = 1;
             nRequest.repeat = false;
@@ -461,9 +461,9 @@ namespace RalsaRo
 
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_MULTIPLE_REGISTERS;
+            nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
             nRequest.data2 = _WriteData;
-            nRequest.index2 = (uint)pyromini_index_t.iSystemStatus;
+            nRequest.index2 = (int)pyromini_index_t.iSystemStatus;
             nRequest.address2 = (byte)pyromini_address_t.aSystemStatus;
             nRequest.quantity2 = 3;
             nRequest.repeat = false;
@@ -482,9 +482,9 @@ namespace RalsaRo
             _WriteData[(int)pyromini_index_t.iModbusAddr + 1] = 0;
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
-            nRequest.command = InterfaceCommand.WRITE_SINGLE_REGISTER;
+            nRequest.command = (byte)Interface_Commands.WriteSingleRegister;
             nRequest.data2 = _WriteData;
-            nRequest.index2 = (uint)pyromini_index_t.iModbusAddr;
+            nRequest.index2 = (int)pyromini_index_t.iModbusAddr;
             nRequest.address2 = (byte)pyromini_address_t.aModbusAddr;
             nRequest.quantity2 = 1;
             nRequest.repeat = false;

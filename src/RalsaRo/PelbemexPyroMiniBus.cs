@@ -128,9 +128,9 @@ namespace RalsaRo
         protected byte[] _UnlockReadData;
         protected byte[] _UnlockWriteData;
         protected byte[] _DeltaTReadData;
-        public pyrominibus_t data;
-        public pyrominibus_cal_t caldata;
-        public pyrominibus_unlock_t unlockdata;
+        public pyrousb_t data;
+        public pyrousb_cal_t caldata;
+        public pyrousb_unlock_t unlockdata;
         public pyrominibus_deltaT_t deltaTdata;
 		protected int _WritePending;
         protected bool _PostWritePending;
@@ -154,9 +154,9 @@ namespace RalsaRo
 
             data_valid = false;
             
-            data = new pyrominibus_t();
-            caldata = new pyrominibus_cal_t();
-            unlockdata = new pyrominibus_unlock_t();
+            data = new pyrousb_t();
+            caldata = new pyrousb_cal_t();
+            unlockdata = new pyrousb_unlock_t();
             deltaTdata = new pyrominibus_deltaT_t();
             
             _SlaveAddress = SlaveAddress;

@@ -125,7 +125,7 @@ namespace RalsaRo
         protected Timeout _WriteTimer;
         protected Timeout _CalWriteTimer;
 
-        protected LookupTables.LookUp Table;
+        protected PelbeDex.LookupTables.LookUp Table;
 
         public PelbemexPyroNFC(InterfaceRequestList RequestList)
         {
@@ -133,7 +133,7 @@ namespace RalsaRo
             _CalWriteTimer = new Timeout();
 
             id = OEM_Info.OEM.PyroNFC;
-            Table = new LookupTables.LookUp_8to14_Heimann();
+            Table = new PelbeDex.LookupTables.LookUp_8to14_Heimann();
             data_valid = false;
             data = new pyronfc_t();
             caldata = new pyronfc_cal_t();
@@ -152,7 +152,7 @@ namespace RalsaRo
 
             // execute a general request to read temperature and configuration
             InterfaceRequest Readrequest = new InterfaceRequest();
-            Readrequest.command = (int)InterfaceRequest.Command.iFunctionReadHoldingRegister;
+            Readrequest.command = (int)Interface_Commands.ReadHoldingRegisters;
             Readrequest.address1 = (int)pyronfc_address_t.aRead;
             Readrequest.data1 = _ReadData;
             Readrequest.index1 = (int)pyronfc_index_t.iRead;
@@ -165,7 +165,7 @@ namespace RalsaRo
 
             // execute another general request to read sensor info
             InterfaceRequest TempReadrequest = new InterfaceRequest();
-            TempReadrequest.command = (int)InterfaceRequest.Command.iFunctionReadHoldingRegister;
+            TempReadrequest.command = (int)Interface_Commands.ReadHoldingRegisters;
             TempReadrequest.address1 = (int)pyronfc_temp_address_t.aRead;
             TempReadrequest.data1 = _TempReadData;
             TempReadrequest.index1 = (int)pyronfc_temp_index_t.iRead;
@@ -178,7 +178,7 @@ namespace RalsaRo
 
             // execute yet another request to read calibration data
             InterfaceRequest CalReadrequest = new InterfaceRequest();
-            CalReadrequest.command = (int)InterfaceRequest.Command.iFunctionReadHoldingRegister;
+            CalReadrequest.command = (int)Interface_Commands.ReadHoldingRegisters;
             CalReadrequest.address1 = (int)pyronfc_cal_address_t.aRead;
             CalReadrequest.data1 = _CalReadData;
             CalReadrequest.index1 = (int)pyronfc_cal_index_t.iRead;
@@ -1349,7 +1349,7 @@ namespace RalsaRo
             _WriteTimer.detach();
 
             InterfaceRequest Writerequest = new InterfaceRequest();
-            Writerequest.command = (int)InterfaceRequest.Command.iFunctionWriteHoldingRegister;
+            Writerequest.command = (int)Interface_Commands.WriteMultipleRegisters;
             Writerequest.address2 = (int)pyronfc_address_t.aWrite;
             Writerequest.data2 = _WriteData;
             Writerequest.index2 = (int)pyronfc_index_t.iWrite;
@@ -1374,7 +1374,7 @@ namespace RalsaRo
             _CalWriteTimer.detach();
 
             InterfaceRequest Writerequest = new InterfaceRequest();
-            Writerequest.command = (int)InterfaceRequest.Command.iFunctionWriteHoldingRegister;
+            Writerequest.command = (int)Interface_Commands.WriteMultipleRegisters;
             Writerequest.address2 = (int)pyronfc_cal_address_t.aWrite;
             Writerequest.data2 = _CalWriteData;
             Writerequest.index2 = (int)pyronfc_cal_index_t.iWrite;

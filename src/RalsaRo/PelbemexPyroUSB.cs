@@ -134,7 +134,7 @@ namespace RalsaRo {
 		const float EmissivityMin = 0.1f;
 		const float EmissivityMax = 1.0f;
 		public PelbemexPyroUSB (byte SlaveAddress, InterfaceRequestList RequestList) {
-			id = (Int32)OEM_Info.OEM.PyroUSB;
+			id = OEM_Info.OEM.PyroUSB;
 			Table_8to14 = new PelbeDex.LookupTables.LookUp_8to14_Heimann();
 			Table_2_2um = new PelbeDex.LookupTables.LookUp_2_2um();
 			data_valid = false;
@@ -157,7 +157,7 @@ namespace RalsaRo {
 
 			//Add request to unlock write-protection
 			InterfaceRequest r2    = new InterfaceRequest();
-			r2.command       = (byte)Interface_Command.PresetMultipleRegisters;
+			r2.command       = (byte)Interface_Commands.PresetMultipleRegisters;
 			r2.slave         = SlaveAddress;
 			r2.address1      = (UInt16)pyrousb_address_t.aSenType;
 			r2.data1         = _ReadData;
@@ -177,7 +177,7 @@ namespace RalsaRo {
 
 			//Add request to read calibration
 			InterfaceRequest r1    = new InterfaceRequest();
-			r1.command       = (byte)Interface_Command.ReadHoldingRegisters;
+			r1.command       = (byte)Interface_Commands.ReadHoldingRegisters;
 			r1.slave         = SlaveAddress;
 			r1.address1      = (UInt16)pyrousb_cal_address_t.aV_OTS1;
 			r1.data1         = _CalReadData;
@@ -194,7 +194,7 @@ namespace RalsaRo {
 
 			//Add request to read measurement values
 			InterfaceRequest r3    = new InterfaceRequest();
-			r3.command       = (byte)Interface_Command.ReadHoldingRegisters;
+			r3.command       = (byte)Interface_Commands.ReadHoldingRegisters;
 			r3.slave         = SlaveAddress;
 			r3.address1      = (UInt16)pyrousb_address_t.aSenType;
 			r3.data1         = _ReadData;
@@ -248,7 +248,7 @@ namespace RalsaRo {
 			}
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _WriteData;
 			// The request starts at the on/off word, so all three words in _WriteData from index
 			// 12 to 17 are sent. Each must hold a current value.
@@ -271,7 +271,7 @@ namespace RalsaRo {
 			_WriteData[((Int32)pyrousb_index_t.iTransmissivity) + 1] = (Byte)((UInt16)(Math.Round(Transmissivity * 10000.0f, 0)) >> 8);
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _WriteData;
 			r.index2         = (UInt16)pyrousb_index_t.iTransmissivity;
 			r.address2       = (UInt16)pyrousb_address_t.aTransmissivity;
@@ -297,7 +297,7 @@ namespace RalsaRo {
 			_WriteData[7]       = (Byte)(serialno >> 24);
 			InterfaceRequest r  = new InterfaceRequest();
 			r.slave         = _SlaveAddress;
-			r.command       = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command       = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2         = _WriteData;
 			r.index2        = (UInt16)pyrousb_index_t.iSenType;
 			r.address2      = (UInt16)pyrousb_address_t.aSenType;
@@ -322,7 +322,7 @@ namespace RalsaRo {
 			_WriteData[((Int32)pyrousb_index_t.iSensorRange) + 1] = (Byte)((UInt16)range >> 8);
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _WriteData;
 			r.index2         = (UInt16)pyrousb_index_t.iSensorRange;
 			r.address2       = (UInt16)pyrousb_address_t.aSensorRange;
@@ -343,7 +343,7 @@ namespace RalsaRo {
 			_WriteData[((Int32)pyrousb_index_t.iT_High) + 1] = (Byte)((UInt16)(Math.Round(T_High * 10.0f, 0)) >> 8);
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _WriteData;
 			r.index2         = (UInt16)pyrousb_index_t.iT_Low;
 			r.address2       = (UInt16)pyrousb_address_t.aT_Low;
@@ -372,7 +372,7 @@ namespace RalsaRo {
 			_RangeWriteData[7] = WriteData_Raw_T_High[3];
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _RangeWriteData;
 			r.index2         = (UInt16)pyrousb_range_index_t.iRangeLow;
 			r.address2       = (UInt16)pyrousb_range_address_t.aRangeLow;
@@ -401,7 +401,7 @@ namespace RalsaRo {
 			_CalWriteData[((Int32)pyrousb_cal_index_t.iDACA_Hi) + 3] = WriteData_Raw_DACA_Hi[3];
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _CalWriteData;
 			r.index2         = (UInt16)pyrousb_cal_index_t.iDACA_Lo;
 			r.address2       = (UInt16)pyrousb_cal_address_t.aDACA_Lo;
@@ -429,7 +429,7 @@ namespace RalsaRo {
 			_CalWriteData[((Int32)pyrousb_cal_index_t.iOffset) + 3] = WriteData_Raw_Offset[3];
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _CalWriteData;
 			r.index2         = (UInt16)pyrousb_cal_index_t.iGain;
 			r.address2       = (UInt16)pyrousb_cal_address_t.aGain;
@@ -452,7 +452,7 @@ namespace RalsaRo {
 			_CalWriteData[((Int32)pyrousb_cal_index_t.iOutputMode) + 3] = 0;
 			InterfaceRequest r = new InterfaceRequest ();
 			r.slave         = _SlaveAddress;
-			r.command       = (Byte)Interface_Command.PresetMultipleRegisters;
+			r.command       = (Byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2         = _CalWriteData;
 			r.index2        = (UInt16)pyrousb_cal_index_t.iOutputMode;
 			r.address2      = (UInt16)pyrousb_cal_address_t.aOutputMode;
@@ -512,7 +512,7 @@ namespace RalsaRo {
       }
       InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _WriteData;
 			r.index2         = (UInt16)pyrousb_index_t.iHoldMode;
 			r.address2       = (UInt16)pyrousb_address_t.aHoldMode;
@@ -533,7 +533,7 @@ namespace RalsaRo {
 			_WriteData[((Int32)pyrousb_index_t.iModbusAddr) + 1] = (Byte)0;
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetSingleRegister;
+			r.command        = (byte)Interface_Commands.PresetSingleRegister;
 			r.data2          = _WriteData;
 			r.index2         = (UInt16)pyrousb_index_t.iModbusAddr;
 			r.address2       = (UInt16)pyrousb_address_t.aModbusAddr;
@@ -555,7 +555,7 @@ namespace RalsaRo {
       _CalWriteData[((Int32)pyrousb_cal_index_t.iThreshold) + 3] = WriteData_Raw_Threshold[3];
       InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _CalWriteData;
 			r.index2         = (UInt16)pyrousb_cal_index_t.iThreshold;
 			r.address2       = (UInt16)pyrousb_cal_address_t.aThreshold;
@@ -577,7 +577,7 @@ namespace RalsaRo {
 			_CalWriteData[((Int32)pyrousb_cal_index_t.ikO) + 3] = WriteData_Raw_kO[3];
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
-			r.command        = (byte)Interface_Command.PresetMultipleRegisters;
+			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;
 			r.data2          = _CalWriteData;
 			r.index2         = (UInt16)pyrousb_cal_index_t.ikO;
 			r.address2       = (UInt16)pyrousb_cal_address_t.akO;
@@ -1569,7 +1569,7 @@ namespace RalsaRo {
         if (caldata.Revision >= 1.03f && _InitialiseRange) {		//Add an additional request for the range information
 					InterfaceRequest r1 = new InterfaceRequest();
 					r1.slave        = _SlaveAddress;
-					r1.command      = (byte)Interface_Command.ReadHoldingRegisters;
+					r1.command      = (byte)Interface_Commands.ReadHoldingRegisters;
 					r1.address1     = (UInt16)pyrousb_range_address_t.aRangeLow;
 					r1.data1        = _RangeReadData;
 					r1.quantity1    = (UInt16)(pyrousb_range_address_t.aRangeHigh - pyrousb_range_address_t.aRangeLow + 2);
@@ -1583,7 +1583,7 @@ namespace RalsaRo {
 			}
 			else if (_RequestList.Status() == Interface_Status.StatusException) {
 				InterfaceRequest r2    = new InterfaceRequest();
-				r2.command       = (byte)Interface_Command.PresetMultipleRegisters;
+				r2.command       = (byte)Interface_Commands.PresetMultipleRegisters;
 				r2.slave         = _SlaveAddress;
 				r2.address2      = (UInt16)pyrousb_unlock_address_t.aMode;
 				r2.data2         = _UnlockWriteData;

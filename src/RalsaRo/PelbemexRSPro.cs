@@ -253,7 +253,7 @@ namespace RalsaRo
             // The unlock is inserted with InsertNext so that it runs before the repeating
             // calibration read that needs it. It is one-shot (repeat = false) and has no
             // completion callback.
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.slave = SlaveAddress;
             req.address1 = 0;
             req.data1 = _ReadData;
@@ -273,7 +273,7 @@ namespace RalsaRo
             req = new InterfaceRequest();
             // Repeating poll of all 34 main registers. Process decodes the result after each
             // attempt.
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_READ;
+            req.command = (byte)Interface_Commands.ReadHoldingRegisters;
             req.slave = SlaveAddress;
             req.address1 = 0;
             req.data1 = _ReadData;
@@ -289,7 +289,7 @@ namespace RalsaRo
             req = new InterfaceRequest();
             // Repeating poll of the 28 calibration registers, starting at 0x0090. ProcessCal
             // decodes the result.
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_READ;
+            req.command = (byte)Interface_Commands.ReadHoldingRegisters;
             req.slave = SlaveAddress;
             req.address1 = (byte)rspro_cal_address_t.aV_OTS1;
             req.data1 = _CalReadData;
@@ -350,7 +350,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_1;
+            req.command = (byte)Interface_Commands.WriteSingleRegister;
             req.data2 = _WriteData;
             req.index2 = 2 * (int)rspro_address_t.aAltOutputMode;
             req.address2 = (byte)rspro_address_t.aAltOutputMode;
@@ -399,7 +399,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_1;
+            req.command = (byte)Interface_Commands.WriteSingleRegister;
             req.data2 = _WriteData;
             req.index2 = 2 * (int)rspro_address_t.aVoltageRange;
             req.address2 = (byte)rspro_address_t.aVoltageRange;
@@ -450,7 +450,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             // Three consecutive registers starting at 0x06: ReflectedOnOff, ReflectedTemp and
             // Emissivity. All three are taken from _WriteData, so all three must be filled above.
@@ -477,7 +477,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             req.index2 = 2 * (int)rspro_address_t.aTransmissivity;
             req.address2 = (byte)rspro_address_t.aTransmissivity;
@@ -514,7 +514,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             req.index2 = (int)rspro_address_t.aSenType*2;
             req.address2 = (byte)rspro_address_t.aSenType;
@@ -547,7 +547,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             req.index2 = 2 * (int)rspro_address_t.aT_Low;
             req.address2 = (byte)rspro_address_t.aT_Low;
@@ -589,7 +589,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
 
             req.data2 = _CalWriteData;
             // The byte offset is relative to the calibration block at 0x0090. Four registers cover
@@ -629,7 +629,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
 
             req.data2 = _CalWriteData;
             // Four registers cover DACB_Lo (0xA0) and DACB_Hi (0xA2).
@@ -669,7 +669,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
 
             req.data2 = _CalWriteData;
             req.index2 = 2 * (int)rspro_cal_address_t.aGain - 0x90 * 2;
@@ -699,7 +699,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
 
             req.data2 = _CalWriteData;
             req.index2 = 2 * (int)rspro_cal_address_t.aOutputMode - 0x90 * 2;
@@ -772,7 +772,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             req.index2 = 2 * (int)rspro_address_t.aHoldMode;
             req.address2 = (byte)rspro_address_t.aHoldMode;
@@ -798,7 +798,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_1;
+            req.command = (byte)Interface_Commands.WriteSingleRegister;
             req.data2 = _WriteData;
             req.index2 = (int)rspro_address_t.aModbusAddr * 2;
             req.address2 = (byte)rspro_address_t.aModbusAddr;
@@ -829,7 +829,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
 
             req.data2 = _CalWriteData;
             req.index2 = 2*(int)rspro_cal_address_t.akO - 0x90 * 2;
@@ -985,7 +985,7 @@ namespace RalsaRo
 
             req = new InterfaceRequest();
             req.slave = _SlaveAddress;
-            req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+            req.command = (byte)Interface_Commands.WriteMultipleRegisters;
             req.data2 = _WriteData;
             req.index2 = 2*(int)rspro_address_t.aSerialNo;
             req.address2 = (byte)rspro_address_t.aSerialNo;
@@ -1633,7 +1633,7 @@ namespace RalsaRo
                 // Re-unlock calibration
                 InterfaceRequest req;
                 req = new InterfaceRequest();
-                req.command = (byte)PELBEMEX_COMMAND.PELBEMEX_WRITE_n;
+                req.command = (byte)Interface_Commands.WriteMultipleRegisters;
                 req.slave = _SlaveAddress;
                 req.address2 = (byte)rspro_unlock_address_t.aMode;
                 req.data2 = _UnlockWriteData;

@@ -153,5 +153,11 @@ namespace RalsaRo
         }
     }
 
+    // The PyroMiniBus temperature difference, the one block that has no USB sibling
+    public class pyrominibus_deltaT_t
+    {
+        public float? DeltaT;
+    }
+
     #endregion Pyrometer structure and status data for USB
 }

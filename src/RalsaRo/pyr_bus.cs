@@ -237,7 +237,7 @@ namespace RalsaRo
             /* device info request */
             InterfaceRequest info_request = new InterfaceRequest();
 
-            info_request.command = (byte)InterfaceRequest.Command.Info;
+            info_request.command = (byte)Interface_Commands.Info;
             info_request.slave = SlaveAddress;
             info_request.repeat = false;
             info_request.attempt = 0;
@@ -252,7 +252,7 @@ namespace RalsaRo
             _CalReadData = new byte[pyrobus_cal_memory_size];
             _CalWriteData = new byte[pyrobus_cal_memory_size];
 
-            read_request.command = (byte)Slave.Function.ReadHoldingRegisters;
+            read_request.command = (byte)Interface_Commands.ReadHoldingRegisters;
             read_request.slave = SlaveAddress;
             read_request.address1 = (ushort)pyrobus_address_t.aModbusAddr;
             read_request.data1 = _ReadData;
@@ -268,7 +268,7 @@ namespace RalsaRo
             /* read request (cal) */
             InterfaceRequest read_cal_request = new InterfaceRequest();
 
-            read_cal_request.command = (byte)Slave.Function.ReadHoldingRegisters;
+            read_cal_request.command = (byte)Interface_Commands.ReadHoldingRegisters;
             read_cal_request.slave = SlaveAddress;
             read_cal_request.address1 = (ushort)pyrobus_cal_address_t.aGain;
             read_cal_request.data1 = _CalReadData;
@@ -336,7 +336,7 @@ namespace RalsaRo
             InterfaceRequest temp_write_request = new InterfaceRequest();
 
             temp_write_request.slave = _SlaveAddress;
-            temp_write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            temp_write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             // Both requests send from _WriteData, so every byte they cover must already be staged
             // when they are queued.
             temp_write_request.data2 = _WriteData;
@@ -351,7 +351,7 @@ namespace RalsaRo
             InterfaceRequest alarm_write_request = new InterfaceRequest();
 
             alarm_write_request.slave = _SlaveAddress;
-            alarm_write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            alarm_write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             alarm_write_request.data2 = _WriteData;
             alarm_write_request.index2 = (byte)pyrobus_index_t.iReflectedTemp;
             alarm_write_request.address2 = (ushort)pyrobus_address_t.aReflectedTemp;
@@ -390,7 +390,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             write_request.data2 = _CalWriteData;
             write_request.index2 = (byte)(pyrobus_cal_index_t.iGain + 2);
             // The sensor ID sits at live address 0x0002, although the data is staged in the
@@ -423,7 +423,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             write_request.data2 = _CalWriteData;
             write_request.index2 = (byte)pyrobus_cal_index_t.iGain;
             write_request.address2 = (ushort)pyrobus_cal_address_t.aGain;
@@ -452,7 +452,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             write_request.data2 = _CalWriteData;
             write_request.index2 = (byte)pyrobus_cal_index_t.iGain;
             write_request.address2 = (ushort)pyrobus_cal_address_t.aGain;
@@ -477,7 +477,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteSingleRegister;
+            write_request.command = (byte)Interface_Commands.WriteSingleRegister;
             write_request.data2 = _CalWriteData;
             write_request.index2 = (byte)pyrobus_cal_index_t.iMode;
             write_request.address2 = (ushort)pyrobus_cal_address_t.aMode;
@@ -545,7 +545,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteMultipleRegisters;
+            write_request.command = (byte)Interface_Commands.WriteMultipleRegisters;
             write_request.data2 = _WriteData;
             write_request.index2 = (byte)pyrobus_index_t.iSystemStatus;
             write_request.address2 = (ushort)pyrobus_address_t.aSystemStatus;
@@ -573,7 +573,7 @@ namespace RalsaRo
             InterfaceRequest write_request = new InterfaceRequest();
 
             write_request.slave = _SlaveAddress;
-            write_request.command = (byte)Slave.Function.WriteSingleRegister;
+            write_request.command = (byte)Interface_Commands.WriteSingleRegister;
             write_request.data2 = _WriteData;
             write_request.index2 = (byte)pyrobus_index_t.iModbusAddr;
             write_request.address2 = (ushort)pyrobus_address_t.aModbusAddr;

@@ -1,13 +1,10 @@
 namespace RalsaRo
 {
     using System;
-    using Utilities;
     using System.Windows.Forms;
 
     using FTD2XX_NET;
 
-    using static Utilities.ByteOps;
-    using static Utilities.ByteArrayRoutines;
     using System.Security.Cryptography;
 
     /// <summary>

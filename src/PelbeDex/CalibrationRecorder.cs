@@ -1,0 +1,7 @@
+namespace PelbeDex
+{
+    public static class CalibrationRecorder
+    {
+        public static void SaveRecord(RalsaRo.GenericModbusDevice device) { }
+    }
+}
