@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+using RalsaRo;
+using Xunit;
+
+namespace PelbeDex.Tests
+{
+    public class ResourceTests
+    {
+        /// <summary>
+        /// Every form and page that reads its own .resources (icons, ImageList streams indexed by
+        /// the code, button images) is created as SensorPanel_Head and SensorPanel_PyroCube create
+        /// it, on those devices. MainWindow also builds
+        /// Form_ConnectionList, Form_SensorList, Dialog_UARTparams and the splash logo.
+        /// </summary>
+        [Fact]
+        public void FormsAndPagesLoadTheirResources()
+        {
+            ChangePageDelegate changePage = page => { };
+            var list = new InterfaceRequestList(new FakeInterface());
+            var head = new PelbemexHead(1, list);
+            var cube = new PelbemexPyroCube(1, list);
+            var logger = new DataLogging();
+            Func<Control>[] create =
+            {
+                () => new MainWindow(),
+                () => new Dialog_EnterValue(),
+                () => new SplashScreen(),
+                () => new ConnectionList(),
+                () => new Panel_Temperature(head, changePage, new LockControl(), new Units(), logger),
+                () => new Panel_Detailed(head, changePage, new LockControl(), new Units(), logger),
+                () => new Panel_Unlock(changePage, new LockControl()),
+                () => new Panel_Processing(head, changePage),
+                () => new Panel_DCCParams(head, changePage),
+                () => new Panel_Head(head, changePage, logger),
+                () => new Panel_OutputTemperature(cube, changePage),
+                () => new Panel_OutputType(cube, changePage),
+                () => new Panel_PeakHold(cube, changePage),
+            };
+            foreach (var make in create)
+                make().Dispose();
+        }
+    }
+}
