@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using RalsaRo;
 using Xunit;
@@ -39,6 +41,12 @@ namespace PelbeDex.Tests
             };
             foreach (var make in create)
                 make().Dispose();
+
+            // The shared bitmaps are read by key; a key the .resx lacks gives null, not an error.
+            var shared = typeof(MainWindow).Assembly.GetType("PelbeDex.Properties.Resources");
+            foreach (var image in shared.GetProperties(BindingFlags.Static | BindingFlags.NonPublic))
+                if (image.PropertyType == typeof(Bitmap))
+                    Assert.True(image.GetValue(null) != null, image.Name);
         }
     }
 }
