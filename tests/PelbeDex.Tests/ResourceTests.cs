@@ -12,8 +12,8 @@ namespace PelbeDex.Tests
         /// <summary>
         /// Every form and page that reads its own .resources (icons, ImageList streams indexed by
         /// the code, button images) is created as SensorPanel_Head and SensorPanel_PyroCube create
-        /// it, on those devices. MainWindow also builds
-        /// Form_ConnectionList, Form_SensorList, Dialog_UARTparams and the splash logo.
+        /// it, on those devices. MainWindow also builds Form_ConnectionList, Form_SensorList,
+        /// Dialog_UARTparams and the splash logo.
         /// </summary>
         [Fact]
         public void FormsAndPagesLoadTheirResources()
