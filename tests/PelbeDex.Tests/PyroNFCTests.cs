@@ -26,9 +26,7 @@ namespace PelbeDex.Tests
 
         static GenericModbusDevice Connect(InterfaceRequestList list)
         {
-            // PelbemexPyroNFC is internal to the program's assembly.
-            var type = typeof(NFC_Interface).Assembly.GetType("RalsaRo.PelbemexPyroNFC");
-            var device = (GenericModbusDevice)Activator.CreateInstance(type, list);
+            var device = new PelbemexPyroNFC(list);
             Run(list, device.DataValid);
             return device;
         }
