@@ -160,6 +160,8 @@ namespace RalsaRo
 
             _SlaveAddress = SlaveAddress;
             _RequestList = RequestList;
+            Table8_0to14_0 = new LookUp_8to14_Heimann();
+            Table2_0to2_6 = new LookUp_2_2um();
 
             // The 0x50 request runs once and is queued ahead of the polling reads.
             InterfaceRequest iRequest = new InterfaceRequest();
@@ -722,8 +724,7 @@ namespace RalsaRo
                 return caldata.Offset;
             if (Name.Equals("kA"))
                 return caldata.kA;
-            // The key here includes a trailing semicolon, so "kO" alone throws.
-            if (Name.Equals("kO;"))
+            if (Name.Equals("kO"))
                 return caldata.kO;
             if (Name.Equals("Threshold"))
                 return caldata.Threshold;

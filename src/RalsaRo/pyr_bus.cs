@@ -226,6 +226,7 @@ namespace RalsaRo
         public PelbemexPyroBus(byte SlaveAddress, InterfaceRequestList RequestList) : base()
         {
             id = OEM_Info.OEM.PyroBus;
+            Table = new PelbeDex.LookupTables.LookUp_8to14_Heimann();
             data_valid = false;
 
             data = new pyrobus_t();
