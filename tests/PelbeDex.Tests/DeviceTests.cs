@@ -1,0 +1,143 @@
+using System.Linq;
+using PelbeDex.LookupTables;
+using RalsaRo;
+using Xunit;
+using CalibrationStatus = RalsaRo.PelbemexModbusDevice.CalibrationStatus;
+
+namespace PelbeDex.Tests
+{
+    /// <summary>
+    /// Devices joined to an InterfaceRequestList as the program joins them, with FakeInterface as
+    /// the far end.
+    /// </summary>
+    public class DeviceTests
+    {
+        /// <summary>
+        /// PyroMini addresses step by 2 (address = byte offset into the block read from start), while
+        /// FakeInterface keys a read's registers by start + i.
+        /// </summary>
+        static void SetPyroMini(FakeInterface wire, int start, int address, ushort value)
+        {
+            wire.Registers[start + (address - start) / 2] = value;
+        }
+
+        static PelbemexPyroMini PyroMini(FakeInterface wire, InterfaceRequestList list)
+        {
+            var device = new PelbemexPyroMini(1, list);
+            // 0x50 query, main read, calibration read.
+            for (int i = 0; i < 4; i++)
+                list.Process();
+            return device;
+        }
+
+        [Fact]
+        public void PyroMiniDecodesTheBlocksItReads()
+        {
+            var wire = new FakeInterface();
+            SetPyroMini(wire, 0x00, 0x10, 1234);            // FilteredTemp, tenths
+            SetPyroMini(wire, 0x00, 0x14, 9500);            // Emissivity, ten-thousandths
+            SetPyroMini(wire, 0x3E, 0x48, 1050);            // kO, thousandths
+
+            var device = PyroMini(wire, new InterfaceRequestList(wire));
+
+            Assert.True(device.DataValid());
+            Assert.Equal(123.4f, (float)device.Get("FilteredTemp"), 3);
+            Assert.Equal(0.95f, (float)device.Get("Emissivity"), 4);
+            Assert.Equal(1.05f, (float)device.Get("kO"), 4);
+        }
+
+        /// <summary>
+        /// Sensor type 0 calibrates on the 8-14 table, any other type on the 2.0-2.6 table. Signals
+        /// made from the right table give gain 1 and offset 0; the other table's would not.
+        /// </summary>
+        [Theory]
+        [InlineData(0x00, typeof(LookUp_8to14_Heimann))]
+        [InlineData(0xE0, typeof(LookUp_2_2um))]
+        public void PyroMiniCalibratesOnTheTableForItsType(byte sensorIdByte2, System.Type table)
+        {
+            var wire = new FakeInterface();
+            SetPyroMini(wire, 0x00, 0x04, sensorIdByte2);   // sensor type in the high nibble
+            SetPyroMini(wire, 0x3E, 0x48, 1000);            // kO = 1
+            var device = PyroMini(wire, new InterfaceRequestList(wire));
+            var lookup = (LookUp)System.Activator.CreateInstance(table);
+            float va = lookup.Crunch(25f, false), vl = lookup.Crunch(50f, false), vh = lookup.Crunch(200f, false);
+
+            var result = device.Command("Calibrate", 25f, 50f, 1f, vl - va, 200f, 1f, vh - va);
+
+            Assert.Equal(CalibrationStatus.CalibrationOK, result);
+        }
+
+        /// <summary>
+        /// A PyroMiniBus compensation write lands in registers 5-7 and is read back by the next poll.
+        /// </summary>
+        [Fact]
+        public void PyroMiniBusWriteReachesTheFarEndAndReadsBack()
+        {
+            var wire = new FakeInterface();
+            var list = new InterfaceRequestList(wire);
+            var device = new PelbemexPyroMiniBus(1, list);
+            list.Process();
+
+            device.Command("WriteCompensation", 0.95f, 23.5f, true);
+            for (int i = 0; i < 8; i++)
+                list.Process();
+
+            Assert.Equal(1, wire.Registers[5]);
+            Assert.Equal(235, wire.Registers[6]);
+            Assert.Equal(9500, wire.Registers[7]);
+            Assert.Equal(0.95f, (float)device.Get("Emissivity"), 4);
+            Assert.Equal(23.5f, (float)device.Get("ReflectedTemp"), 3);
+            Assert.False((bool)device.Command("WritePending"));
+            Assert.False((bool)device.Command("WriteError"));
+        }
+
+        /// <summary>
+        /// With the far end silent, the write is given up after its tenth attempt and reported once,
+        /// and the main poll blanks its fields.
+        /// </summary>
+        [Fact]
+        public void PyroMiniBusGivesUpAWriteAndBlanksAReadThatKeepFailing()
+        {
+            var wire = new FakeInterface();
+            wire.Registers[14] = 300;                       // FilteredTemp 30.0
+            var list = new InterfaceRequestList(wire);
+            var device = new PelbemexPyroMiniBus(1, list);
+            for (int i = 0; i < 6; i++)
+                list.Process();
+            Assert.Equal(30.0f, (float)device.Get("FilteredTemp"), 3);
+
+            for (int i = 0; i < 80; i++)
+                wire.Results.Enqueue(Interface_Returns.R_MB_TO);
+            device.Command("WriteCompensation", 0.95f, 23.5f, true);
+            for (int i = 0; i < 60; i++)
+                list.Process();
+
+            Assert.Equal(10, wire.Sent.Count(r => r.address2 == 5 && r.data2 != null));
+            Assert.True((bool)device.Command("WriteError"));
+            Assert.False((bool)device.Command("WriteError"));
+            Assert.Null(device.Get("FilteredTemp"));
+            Assert.False(device.DataValid());
+        }
+
+        /// <summary>
+        /// An exception reply to the calibration read is counted by code, and PyroMiniBus answers it
+        /// by queueing the unlock write to register 0x80.
+        /// </summary>
+        [Fact]
+        public void PyroMiniBusUnlocksAfterACalibrationReadException()
+        {
+            var wire = new FakeInterface { Exception = Interface_Exception_Codes.IllegalDataAddress };
+            wire.Results.Enqueue(Interface_Returns.R_MB_OK);    // unlock and main read
+            wire.Results.Enqueue(Interface_Returns.R_MB_EX);    // calibration read
+            var list = new InterfaceRequestList(wire);
+            new PelbemexPyroMiniBus(1, list);
+
+            for (int i = 0; i < 4; i++)
+                list.Process();
+
+            Assert.Equal(1, list.Diagnostics.ExceptionCount);
+            Assert.Equal(1, list.Diagnostics.IllegalDataAddressCount);
+            Assert.Contains(wire.Sent.Skip(2), r => r.address2 == 0x80 && r.data1 == null && r.data2[0] == 0xCA);
+        }
+    }
+}
