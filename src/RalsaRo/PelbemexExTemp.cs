@@ -436,7 +436,7 @@ namespace RalsaRo
 			// Write data to the memory
 			InterfaceRequest request = new InterfaceRequest();
 			request.slave = this._SlaveAddress; // slaveaddress
-			request.command = 06; // write single holding register
+			request.command = 16; // write multiple holding registers
 			request.data2 = this._CalWriteData; // Write to the RAM memory mirror in Operational configuration
 			request.index2 = (int)extemp_cal_index_t.ikA; 
 			request.address2 = (UInt16)((int)extemp_cal_address_t.akA/this.address_divider); // 70 or 35
