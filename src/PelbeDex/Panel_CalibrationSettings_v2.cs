@@ -574,6 +574,7 @@ namespace PelbeDex
             this.CalibrateButton.Name = "CalibrateButton";
             this.CalibrateButton.Size = new System.Drawing.Size(76, 76);
             this.CalibrateButton.TabIndex = 94;
+            this.CalibrateButton.Click += new System.EventHandler(this.CalibrateButton_Click);
             // 
             // Button3
             // 

@@ -263,6 +263,7 @@ namespace PelbeDex
         private int pointcount;
        
         private System.ComponentModel.IContainer components = null;
+        private Timer timer1;
         /// <summary>
         /// Used to free up resources
         /// </summary>
@@ -278,7 +279,12 @@ namespace PelbeDex
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
+            this.timer1.Enabled = true;
+            this.timer1.Interval = 1000;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // SensorPanel_RSPro
             // 
