@@ -13,6 +13,19 @@ namespace PelbeDex.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono saves every setting that has not been set in this run as an empty value, so each
+        /// one is set to its own value before the save.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("1234")]
         public string Password
