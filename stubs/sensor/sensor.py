@@ -9,6 +9,20 @@ kept in memory for as long as it runs.
 
 Usage: sensor.py DATAFILE DEVICE [slave=N]
        sensor.py DATAFILE usb     (prints the USB description the data file gives, if any)
+
+Data file: one item a line, '#' starts a comment.
+  baud 9600 / parity N|E|O / stopbits 1|2 / databits 8   line settings
+  slave 1                       the address it answers at
+  addressing byte|word          byte: a request address is an EEPROM byte offset (register
+                                = address / 2); word: it is the register number
+  usb DESCRIPTION               the USB adapter it sits behind (for the start script)
+  include FILE                  reads another data file first
+  block START COUNT             COUNT registers from START are held (reads and writes
+                                elsewhere get exception 02)
+  mirror FROM TO                a write to FROM also shows at TO
+  ADDRESS KIND VALUE            initial value; KIND u16, s16, or u32, s32, f32 over two
+                                registers, low word first
+Addresses are read in the addressing in force on their line.
 """
 
 import os
