@@ -62,6 +62,6 @@ if [ -n "$usb" ]; then
     export FTDI_STUB_DEVICES="FTS${port##*[!0-9]}|$usb|$port"
 fi
 
-LD_PRELOAD="$out/libptyshim.so" mono "$out/PelbeDex.exe" &
+MONO_IOMAP=all LD_PRELOAD="$out/libptyshim.so" mono "$out/PelbeDex.exe" &
 pids+=($!)
 wait "${pids[2]}"
