@@ -34,7 +34,7 @@ namespace OEM_Info
         public static string FibreMini = "FibreMini";
         public static string ExTemp = "ExTemp";
         public static string ExTempMini = "ExTempMini";
-        public static string CI5344_Digi = "CI5344_Digi";
+        public static string CI5344_Digi = "CI5344";
 
         // The USB descriptions of the adapters that hold a sensor
         public static string PyroMiniUSB_USBName = PyroMiniUSB;
