@@ -32,10 +32,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// </summary>
     public class DataPointCollection : Collection<DataPoint>
     {
-        public int AddXY(object xValue, object yValue)
+        public int AddXY(object xValue, params object[] yValue)
         {
             double x = xValue is DateTime ? ((DateTime)xValue).ToOADate() : Convert.ToDouble(xValue);
-            double y = yValue == null ? double.NaN : Convert.ToDouble(yValue);
+            double y = yValue == null || yValue[0] == null ? double.NaN : Convert.ToDouble(yValue[0]);
             Add(new DataPoint { XValue = x, YValues = new[] { y } });
             return Count - 1;
         }
