@@ -139,10 +139,6 @@ namespace PelbeDex
 
 
         // PRIVATE ********************************************************************
-        ~Panel_Temperature()
-        {
-            Dispose();
-        }
 
 
         public override void UpdateData()
