@@ -453,7 +453,7 @@ namespace PelbeDex
                 WriteIndex++;
                 // SerialNoText was checked with UInt32.TryParse in ApplyButton_Click, so this
                 // conversion does not fail unless the text changes while writes are in progress.
-                _device.Command("WriteSerialNo_FOV", (byte)sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber, (byte)sensorFOVs[FOVCombo.SelectedIndex].FOVNumber, Convert.ToUInt32(SerialNoText.Text));
+                _device.Command("WriteSerialNo_FOV", (byte)sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber, FOVCombo.Visible ? (byte)sensorFOVs[FOVCombo.SelectedIndex].FOVNumber : (byte)(ushort)_device.Get("SenFOV"), Convert.ToUInt32(SerialNoText.Text));
             }
             else if (WriteIndex == 1)
             {
