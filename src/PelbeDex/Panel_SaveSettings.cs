@@ -108,8 +108,7 @@ namespace PelbeDex
         }
 
         /// <summary>
-        /// This is designer layout for a 640 by 480 panel. Unlike the calibration panel, it scales
-        /// with font.
+        /// This is designer layout for a 640 by 480 panel.
         /// </summary>
         private void InitializeComponent()
         {
@@ -193,7 +192,7 @@ namespace PelbeDex
             // Panel_SaveSettings
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Black;
             this.Controls.Add(this.ApplyButton);
             this.Controls.Add(this.ExitButton);
