@@ -613,11 +613,11 @@ namespace RalsaRo
             else if (data.SenType == 15)
                 CalRecord = "PyroMini-2.2-C,";
             else if (data.SenType == 12)
-                CalRecord = "PyroMini-C,";
+                CalRecord = "PyroMini-B,";
             else if (data.SenType == 6)
-                CalRecord = "PyroMini-0.9-C,";
+                CalRecord = "PyroMini-0.9-B,";
             else if (data.SenType == 14)
-                CalRecord = "PyroMini-2.2-C,";
+                CalRecord = "PyroMini-2.2-B,";
             // The leading = and the quotes keep spreadsheets from dropping the leading zeros of
             // the six-digit serial.
             CalRecord += string.Format("=\"{0:D6}\",", data.SerialNo);
