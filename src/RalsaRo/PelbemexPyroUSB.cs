@@ -1360,7 +1360,8 @@ namespace RalsaRo {
       }
       //***************************************************
       else if (string.Equals(command, "GetFOVs")) {
-        // With args null, type and range come from the device. Otherwise both args[0] and args[1]
+        // With args null, type and range come from the device, and a null args[1] (no range list
+        // shown) leaves the range to the device. Otherwise both args[0] and args[1]
         // must be boxed Int32.
         Int32 SenType;
         if (args == null) {
@@ -1370,7 +1371,7 @@ namespace RalsaRo {
 					SenType = (Int32)args[0];
         }
         Int32 SensorRange;
-        if (args == null) {
+        if (args == null || args[1] == null) {
 					SensorRange = data.SensorRange;
         }
         else {
