@@ -294,7 +294,7 @@ namespace PelbeDex
             // Panel_FilterThreshold
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Black;
             this.Controls.Add(this.SkipButton);
             this.Controls.Add(this.ApplyButton);
