@@ -288,6 +288,33 @@ namespace RalsaRo
             // first read.
             _RequestList.InsertNext(u);
 
+            /* repeated calibration reads, V_OTS to DACA_Hi and OutputMode to Metalwork_BatchNo */
+            InterfaceRequest c = new InterfaceRequest();
+            c.command = 3;
+            c.slave = SlaveAddress;
+            c.address1 = (ushort)((int)extemp_mini_cal_address_t.aV_OTS / address_divider);
+            c.data1 = _CalReadData;
+            c.index1 = (int)extemp_mini_cal_index_t.iV_OTS;
+            c.quantity1 = ((int)extemp_mini_cal_address_t.aOutputMode - (int)extemp_mini_cal_address_t.aV_OTS) / 2;
+            c.onfinish = ProcessCal;
+            c.repeat = true;
+            c.attempt = 0;
+
+            _RequestList.InsertAtEnd(c);
+
+            InterfaceRequest c2 = new InterfaceRequest();
+            c2.command = 3;
+            c2.slave = SlaveAddress;
+            c2.address1 = (ushort)((int)extemp_mini_cal_address_t.aOutputMode / address_divider);
+            c2.data1 = _CalReadData;
+            c2.index1 = (int)extemp_mini_cal_index_t.iOutputMode;
+            c2.quantity1 = (extemp_cal_memory_size - (int)extemp_mini_cal_index_t.iOutputMode) / 2;
+            c2.onfinish = ProcessCal2;
+            c2.repeat = true;
+            c2.attempt = 0;
+
+            _RequestList.InsertAtEnd(c2);
+
             if (WordAddressed)
             {
                 /* repeated read */

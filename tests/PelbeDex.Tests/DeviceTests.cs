@@ -139,5 +139,25 @@ namespace PelbeDex.Tests
             Assert.Equal(1, list.Diagnostics.IllegalDataAddressCount);
             Assert.Contains(wire.Sent.Skip(2), r => r.address2 == 0x80 && r.data1 == null && r.data2[0] == 0xCA);
         }
+
+        /// <summary>
+        /// ExTempMini polls both parts of its calibration block, so the calibration pages get gain
+        /// and the PCB serial number.
+        /// </summary>
+        [Fact]
+        public void ExTempMiniReadsItsCalibrationBlock()
+        {
+            var wire = new FakeInterface();
+            wire.Registers[1031] = 0x3FA0;                  // Gain 1.25, high word (byte 1036)
+            wire.Registers[1072] = 1001;                    // PCB serial no. (byte 1088)
+            var list = new InterfaceRequestList(wire);
+            var device = new PelbemexExTempMini(125, list);
+
+            for (int i = 0; i < 6; i++)
+                list.Process();
+
+            Assert.Equal(1.25f, (float)device.Get("Gain"));
+            Assert.Equal(1001u, (uint)device.Get("PCB_SerialNo"));
+        }
     }
 }
