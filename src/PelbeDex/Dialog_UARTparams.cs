@@ -447,7 +447,7 @@ private void InitializeComponent()
   // Dialog_UARTparams
   // 
   this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-  this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+  this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
   this.BackColor = System.Drawing.Color.Black;
   this.ClientSize = new System.Drawing.Size(643, 493);
   this.Controls.Add(this.AutoBaudLabel);
