@@ -75,7 +75,7 @@ namespace PelbeDex.Tests
 
                 using (var window = new MainWindow())
                 {
-                    window.GetType().GetMethod("AddSensor_Callback", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(window, new object[] { device, new[] { port } });
+                    Ui.Call(window, "AddSensor_Callback", device, new[] { port });
                     var panel = window.Controls.OfType<MiddleClass>().Single();
                     Assert.True(panel.IsType(row == "RSPro" ? "RS Pro" : row == "CI5344_Digi" ? "CI5344" : row));
                     panel.UpdateData();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using RalsaRo;
 using Xunit;
@@ -14,16 +13,6 @@ namespace PelbeDex.Tests
     /// </summary>
     public class JobTests
     {
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-        }
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         static PelbemexPyroMiniBus Sensor(FakeInterface wire, InterfaceRequestList list)
         {
             wire.Registers[0] = 0x11;                       // PyroMiniBus
@@ -52,10 +41,10 @@ namespace PelbeDex.Tests
 
             using (var window = new MainWindow())
             {
-                Call(window, "AddSensor_Callback", connected, new[] { port });
+                Ui.Call(window, "AddSensor_Callback", connected, new[] { port });
                 Assert.Single(window.Controls.OfType<SensorPanel_PyroMiniBus>());
 
-                Call(window, "SplashScreen_FormClosing", window, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                Ui.Call(window, "SplashScreen_FormClosing", window, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 Assert.True(wire.Disposed);
                 Assert.Empty(window.Controls.OfType<SensorPanel_PyroMiniBus>());
                 Assert.Single(window.Controls.OfType<Panel_Splash>());
@@ -70,12 +59,12 @@ namespace PelbeDex.Tests
             using (var panel = new SensorPanel_PyroMiniBus(Sensor(wire, list)))
             {
                 var page = panel.Controls.OfType<Panel_Temperature>().Single();
-                var label = Find<Label>(page, "TemperatureLabel");
+                var label = Ui.Find<Label>(page, "TemperatureLabel");
 
                 panel.UpdateData();
                 Assert.Equal("123.4", label.Text);
 
-                Call(page, "TemperatureLabel_Click", label, EventArgs.Empty);
+                Ui.Call(page, "TemperatureLabel_Click", label, EventArgs.Empty);
                 panel.UpdateData();
                 Assert.Equal("254.1", label.Text);
             }
@@ -91,9 +80,9 @@ namespace PelbeDex.Tests
 
             using (var page = new Panel_Emissivity(device, stay, new Units()))
             {
-                Find<TextBox>(page, "EmissivityText").Text = "0.85";
-                Find<TextBox>(page, "ReflectedTempText").Text = "20";
-                Call(page, "ApplyButton_Click", page, EventArgs.Empty);
+                Ui.Find<TextBox>(page, "EmissivityText").Text = "0.85";
+                Ui.Find<TextBox>(page, "ReflectedTempText").Text = "20";
+                Ui.Call(page, "ApplyButton_Click", page, EventArgs.Empty);
                 Settle(list);
                 Assert.Equal(8500, wire.Registers[7]);
                 Assert.Equal(200, wire.Registers[6]);
@@ -101,9 +90,9 @@ namespace PelbeDex.Tests
 
             using (var page = new Panel_Processing(device, stay))
             {
-                Find<TextBox>(page, "AveragePeriodText").Text = "2.5";
-                Find<TextBox>(page, "HoldPeriodText").Text = "10";
-                Call(page, "ApplyButton_Click", page, EventArgs.Empty);
+                Ui.Find<TextBox>(page, "AveragePeriodText").Text = "2.5";
+                Ui.Find<TextBox>(page, "HoldPeriodText").Text = "10";
+                Ui.Call(page, "ApplyButton_Click", page, EventArgs.Empty);
                 Settle(list);
                 Assert.Equal(25, wire.Registers[10]);
                 Assert.Equal(100, wire.Registers[9]);
@@ -111,8 +100,8 @@ namespace PelbeDex.Tests
 
             using (var page = new Panel_Modbus(device, stay))
             {
-                Find<TextBox>(page, "AddressText").Text = "7";
-                Call(page, "ApplyButton_Click", page, EventArgs.Empty);
+                Ui.Find<TextBox>(page, "AddressText").Text = "7";
+                Ui.Call(page, "ApplyButton_Click", page, EventArgs.Empty);
                 Settle(list);
                 Assert.Equal(7, wire.Registers[4]);
             }

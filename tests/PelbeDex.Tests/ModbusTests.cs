@@ -183,7 +183,7 @@ namespace PelbeDex.Tests
                 Environment.SetEnvironmentVariable("FTDI_STUB_DEVICES", $"FT0061|{OEM_Info.OEM.PyroUSB_USBName}|{pair.Near};FT0062|HID Tester|{pair.Near}");
                 using (var window = new MainWindow())
                 {
-                    typeof(MainWindow).GetMethod("RefreshConnectionList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+                    Ui.Call(window, "RefreshConnectionList");
                     var ports = (PortInfo[])typeof(MainWindow).GetField("port_info_list", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
 
                     Assert.Contains(ports, p => p.description == OEM_Info.OEM.PyroUSB && p.comport == pair.Near && p.serialno == "FT0061");

@@ -22,7 +22,15 @@ namespace PelbeDex.Tests
 
         public static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)parent.Controls.Find(name, true)[0];
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Calls a handler or method of the program's own that the program calls privately.
+        /// </summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
         /// <summary>
@@ -66,12 +74,11 @@ namespace PelbeDex.Tests
             var device = Ui.Connected(list => new PelbemexPyroMini(1, list));
             var panel = new SensorPanel_PyroMini(device);
             var handle = panel.Handle;
-            MethodInfo tick = typeof(SensorPanel_PyroMini).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-            tick.Invoke(panel, new object[] { null, EventArgs.Empty });
+            Ui.Call(panel, "timer1_Tick", null, EventArgs.Empty);
 
             panel.ChangePage(PageListItem.P_Graph);
-            tick.Invoke(panel, new object[] { null, EventArgs.Empty });
-            tick.Invoke(panel, new object[] { null, EventArgs.Empty });
+            Ui.Call(panel, "timer1_Tick", null, EventArgs.Empty);
+            Ui.Call(panel, "timer1_Tick", null, EventArgs.Empty);
 
             var chart = Ui.Find<Chart>(panel, "GraphChart");
             Assert.Equal(2, chart.Series.Count);
@@ -96,7 +103,7 @@ namespace PelbeDex.Tests
             // The write, then the read that shows the written value.
             for (int i = 0; i < 3; i++)
                 cube.RequestList().Process();
-            typeof(Panel_PolarityOnError).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+            Ui.Call(page, "timer1_Tick", null, EventArgs.Empty);
 
             Assert.Equal(0, wire.Registers[535]);
             Assert.Equal(PageListItem.P_FinishPrevious, Assert.Single(opened));
