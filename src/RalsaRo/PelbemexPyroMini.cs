@@ -972,10 +972,9 @@ namespace RalsaRo
                 data.AL2HYS = ((short)((_ReadData[(int)pyromini_index_t.iAL2HYS + 1] << 8) + _ReadData[(int)pyromini_index_t.iAL2HYS + 0])) / 10.0f;
 
                 data.SystemStatus = (UInt16)((_ReadData[(int)pyromini_index_t.iSystemStatus + 1] << 8) + _ReadData[(int)pyromini_index_t.iSystemStatus + 0]);
-                // Periods are in 1/20 units, divided with integer division, so 30 gives 1 and any
-                // fraction is dropped.
-                data.AveragePeriod = (UInt16)(((_ReadData[(int)pyromini_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)pyromini_index_t.iAveragePeriod + 0]) / 20);
-                data.HoldPeriod = (UInt16)(((_ReadData[(int)pyromini_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)pyromini_index_t.iHoldPeriod + 0]) / 20);
+                // Periods are in 1/20 units, so 30 gives 1.5.
+                data.AveragePeriod = (UInt16)((_ReadData[(int)pyromini_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)pyromini_index_t.iAveragePeriod + 0]) / 20f;
+                data.HoldPeriod = (UInt16)((_ReadData[(int)pyromini_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)pyromini_index_t.iHoldPeriod + 0]) / 20f;
                 if ((data.SystemStatus & 0x0004) == 0)
                     data.HoldMode = ProcessingType.HoldOff;
                 else if ((data.SystemStatus & 0x0008) != 0)

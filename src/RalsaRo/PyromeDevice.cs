@@ -101,9 +101,9 @@ namespace RalsaRo
 		/// at bit 7 does.
 		/// </summary>
 		public ushort SystemStatus;
-		public ushort AveragePeriod;
+		public float AveragePeriod;
 		public ProcessingType HoldMode;
-		public ushort HoldPeriod;
+		public float HoldPeriod;
 		public float? Emissivity;
 
 		public float? AL1SP, AL1HYS, AL2SP, AL2HYS;

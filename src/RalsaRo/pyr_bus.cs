@@ -25,9 +25,9 @@ namespace RalsaRo
         public UInt16 ReflectedOnOff;       
         public Single? ReflectedTemp;        
         public UInt16 SystemStatus;         
-        public UInt16 AveragePeriod;        
+        public Single AveragePeriod;        
         public ProcessingType HoldMode;    
-        public UInt16 HoldPeriod;           
+        public Single HoldPeriod;           
         public Single? Emissivity;            
         public Single? AL1SP;                 
         public Single? AL1HYS;              
@@ -747,8 +747,6 @@ namespace RalsaRo
             else
                 r += "Error,";
 
-            // HoldPeriod and AveragePeriod already hold the integer raw/20 value from Process, so
-            // F1 always prints .0.
             r += String.Format("{0:F1},", data.HoldPeriod);
             r += String.Format("{0:F1},", data.AveragePeriod);
             r += String.Format("{0:F4},", caldata.Gain);
@@ -1019,10 +1017,9 @@ namespace RalsaRo
                 data.FilteredTemp = 0.1f * (float)((short)((_ReadData[(int)pyrobus_index_t.iFilteredTemp + 1] << 8) + _ReadData[(int)pyrobus_index_t.iFilteredTemp + 0]));
                 data.ReflectedTemp = 0.1f * (float)((short)((_ReadData[(int)pyrobus_index_t.iReflectedTemp + 1] << 8) + _ReadData[(int)pyrobus_index_t.iReflectedTemp + 0]));
                 data.SystemStatus = (UInt16)((_ReadData[(int)pyrobus_index_t.iSystemStatus + 1] << 8) + _ReadData[(int)pyrobus_index_t.iSystemStatus + 0]);
-                // Periods are raw values divided by 20 in integer arithmetic, so the fraction is
-                // lost. A raw 30 reads back as 1, not 1.5.
-                data.AveragePeriod = (UInt16)((((_ReadData[(int)pyrobus_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)pyrobus_index_t.iAveragePeriod + 0])) / 20);
-                data.HoldPeriod = (UInt16)((((_ReadData[(int)pyrobus_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)pyrobus_index_t.iHoldPeriod + 0])) / 20);
+                // Periods are raw values in 1/20 s: a raw 30 reads back as 1.5.
+                data.AveragePeriod = (UInt16)(((_ReadData[(int)pyrobus_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)pyrobus_index_t.iAveragePeriod + 0])) / 20f;
+                data.HoldPeriod = (UInt16)(((_ReadData[(int)pyrobus_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)pyrobus_index_t.iHoldPeriod + 0])) / 20f;
 
                 // Bit 0x04 clear means hold is off, whatever bit 0x08 holds. With 0x04 set, bit
                 // 0x08 chooses peak (set) or valley (clear).

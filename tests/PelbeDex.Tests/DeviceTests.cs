@@ -36,6 +36,7 @@ namespace PelbeDex.Tests
             var wire = new FakeInterface();
             SetPyroMini(wire, 0x00, 0x10, 1234);            // FilteredTemp, tenths
             SetPyroMini(wire, 0x00, 0x14, 9500);            // Emissivity, ten-thousandths
+            SetPyroMini(wire, 0x00, 0x1A, 50);              // AveragePeriod, twentieths of a second
             SetPyroMini(wire, 0x3E, 0x48, 1050);            // kO, thousandths
 
             var device = PyroMini(wire, new InterfaceRequestList(wire));
@@ -43,6 +44,7 @@ namespace PelbeDex.Tests
             Assert.True(device.DataValid());
             Assert.Equal(123.4f, (float)device.Get("FilteredTemp"), 3);
             Assert.Equal(0.95f, (float)device.Get("Emissivity"), 4);
+            Assert.Equal(2.5f, (float)device.Get("AveragePeriod"), 3);
             Assert.Equal(1.05f, (float)device.Get("kO"), 4);
         }
 
