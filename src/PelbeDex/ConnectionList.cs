@@ -447,10 +447,10 @@ namespace PelbeDex
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // The constructor sets WorkerSupportsCancellation, so this test always passes and
-            // e.Cancelled alone decides the outcome.
+            // e.Cancelled or e.Error decides the outcome.
             if (backgroundWorker1.WorkerSupportsCancellation == true)
             {
-                if ( e.Cancelled)
+                if ( e.Cancelled || e.Error != null)
                 {
                     System.Windows.Forms.MessageBox.Show("Device is not responding!", OEM_Info.OEM.ProgramName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 
