@@ -103,7 +103,7 @@ namespace PelbeDex {
             // focused control.
             if (e.KeyChar == (char)13) {
                 e.Handled = true;
-                ApplyButton_Click(sender, null);
+                if (ApplyButton.Enabled) ApplyButton_Click(sender, null);
             }
             else if (e.KeyChar == (char)27) {
                 e.Handled = true;
