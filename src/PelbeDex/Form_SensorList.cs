@@ -124,8 +124,11 @@ namespace PelbeDex
             return;
 
         _add_sensor_callback = add_sensor;
-        _port_info = port_info_list;
-        _connected_port_list = connected_port_list;
+        if (!backgroundWorker1.IsBusy)
+        {
+            _port_info = port_info_list;
+            _connected_port_list = connected_port_list;
+        }
 
         // ImageIndex values used below refer to imageList1 in its designer order, from 0 for the
         // NFC reader to 15 for the PM180 + PMB.
@@ -279,7 +282,7 @@ namespace PelbeDex
         }
 
         // Enabled again here because a previous Apply disabled it for its connect attempt.
-        ApplyButton.Enabled = true;                     // assume good answer
+        ApplyButton.Enabled = !backgroundWorker1.IsBusy;                     // assume good answer
 
         listView1.Focus();
         // Assumes at least one row was added above; selecting item 0 of an empty list throws.
@@ -1190,7 +1193,7 @@ namespace PelbeDex
     private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
         // no response or cancelled
-        if (backgroundWorker1.WorkerSupportsCancellation && e.Cancelled)
+        if (e.Error != null || (backgroundWorker1.WorkerSupportsCancellation && e.Cancelled))
         {
             // e.Cancelled is true both when Exit cancels and when DoWork gives up (bad replies or
             // timeout). Either way the user sees this message and the new port is closed, even if
