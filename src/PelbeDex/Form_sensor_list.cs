@@ -122,7 +122,7 @@ namespace PelbeDex
 				}
 			}
 
-			this.ApplyButton.Enabled = true;
+			this.ApplyButton.Enabled = !this.backgroundWorker1.IsBusy;
 			this.listView1.Focus();
 			if (this.listView1.Items.Count > 0)
 				this.listView1.Items[0].Selected = true; // highlight first list item
@@ -157,8 +157,8 @@ namespace PelbeDex
 				return;
 			}
 
-			// Stays disabled until ShowForm runs again, so a second Apply cannot start the busy
-			// worker again.
+			// Stays disabled until ShowForm runs again or an abandoned check ends, so a second
+			// Apply cannot start the busy worker again.
 			this.ApplyButton.Enabled = false;
 			// The list view holds exactly one item per _port_info_list entry in the same order, so
 			// the selected index also indexes _port_info_list.
@@ -186,6 +186,7 @@ namespace PelbeDex
 				this.device = new ConnectedDevice(OEM_Info.OEM.PyroMiniUSB, new PelbemexPyroMiniBus(255, request_list), 255);
 				this._connected_port_list[port_index].AddDevice(this.device);
 
+				this._checking_port = this._connected_port_list[port_index];
 				this.backgroundWorker1.RunWorkerAsync();
 			}
 			else if (string.Equals(this._port_info_list[index].description, "HID Tester"))
@@ -205,6 +206,7 @@ namespace PelbeDex
 				this.device = new ConnectedDevice("HID Sub-Assembly", new PelbemexHead(255, request_list), 255);
 				this._connected_port_list[port_index].AddDevice(this.device);
 
+				this._checking_port = this._connected_port_list[port_index];
 				this.backgroundWorker1.RunWorkerAsync();
 			}
 			else if (string.Equals(this._port_info_list[index].description, OEM_Info.OEM.PyroUSB))
@@ -223,6 +225,7 @@ namespace PelbeDex
 				this.device = new ConnectedDevice(OEM_Info.OEM.PyroUSB, new PelbemexPyroUSB(255, request_list), 255);
 				this._connected_port_list[port_index].AddDevice(this.device);
 
+				this._checking_port = this._connected_port_list[port_index];
 				this.backgroundWorker1.RunWorkerAsync();
 			}
 			else
@@ -247,9 +250,15 @@ namespace PelbeDex
 			// it sooner.
 			for (int ii = 0; ii < 6000; ii++)
 			{
-				this._connected_port_list[this._connected_port_list.Length - 1].request_list.Process();
+				if (this.backgroundWorker1.CancellationPending)
+				{
+					e.Cancel = true;
+					return;
+				}
 
-				if (this._connected_port_list[this._connected_port_list.Length - 1].request_list.Diagnostics.BadInARowCount > 20)
+				this._checking_port.request_list.Process();
+
+				if (this._checking_port.request_list.Diagnostics.BadInARowCount > 20)
 				{
 					// e.Cancel set here shows up as e.Cancelled in
 					// backgroundWorker1_RunWorkerCompleted and means the device did not answer.
@@ -272,9 +281,18 @@ namespace PelbeDex
 
 		private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			// Exit was pressed during the check; the form may already show a new port list.
+			if (this.backgroundWorker1.CancellationPending)
+			{
+				this._checking_port.Dispose();
+				this.device = null;
+				this.ApplyButton.Enabled = true;
+				return;
+			}
+
 			// On failure the newly added port is disposed and the list reference is cleared, so
 			// the next Apply starts again from a one-element array.
-			if (this.backgroundWorker1.WorkerSupportsCancellation && e.Cancelled)
+			if (e.Error != null || (this.backgroundWorker1.WorkerSupportsCancellation && e.Cancelled))
 			{
 				MessageBox.Show("Device is not responding!", OEM_Info.OEM.ProgramName,
 				                 MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -392,6 +410,7 @@ namespace PelbeDex
 		private PortInfo[] _port_info_list;
 		private ConnectedPort[] _connected_port_list;
 		private ConnectedDevice device;
+		private ConnectedPort _checking_port;
 
 		private Form_SensorList sensor_list;
 
