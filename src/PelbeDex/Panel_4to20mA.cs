@@ -101,8 +101,8 @@ namespace PelbeDex
 			{
 				MessageBox.Show( "Temperature range not supported", 
 					OEM_Info.OEM.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error );
-				// An unsupported range leaves the panel during construction.
-				ExitButton_Click( this, null );
+				// An unsupported range leaves the panel once its window has been created.
+				HandleCreated += delegate { BeginInvoke( _changepage, PageListItem.P_Previous ); };
 			}
 			catch( NullReferenceException )
 			{
@@ -321,7 +321,7 @@ TempRangeCombo.Location = new Point( 420, 107 );
 			// Enter (carriage return) applies and Escape (27) exits, the same as the buttons.
 			if( e.KeyChar == '\r' )
 			{
-				ApplyButton_Click( sender, null );
+				if( ApplyButton.Enabled ) ApplyButton_Click( sender, null );
 			}
 			else if( e.KeyChar == 27 )
 			{
@@ -333,7 +333,7 @@ TempRangeCombo.Location = new Point( 420, 107 );
 		{
 			if( e.KeyChar == '\r' )
 			{
-				ApplyButton_Click( sender, null );
+				if( ApplyButton.Enabled ) ApplyButton_Click( sender, null );
 			}
 			else if( e.KeyChar == 27 )
 			{
