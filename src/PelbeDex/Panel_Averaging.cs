@@ -13,7 +13,7 @@ namespace PelbeDex {
         protected float average_period;
 
 		public override bool IsType(string id) {
-			if(String.Compare(id, "Panel_PolarityOnError")==0) {
+			if(String.Compare(id, "Panel_Averaging")==0) {
 				return true;
 			}
 			else {
