@@ -35,9 +35,8 @@ namespace PelbeDex
 						// Starts at -1 so the first ChangeCalPage call, which passes a concrete
 						// page, increments to index 0 and stores it there.
 						PageIndex = -1;
-						// Fixed capacity of ten entries. Every supported page, plus each DAC2 page
-						// per extra cal mode, must fit, or the next append throws an
-						// IndexOutOfRange exception.
+						// Starts with ten entries, enough for every page outside the DAC
+						// calibration pages. The array is grown before those pages are added.
 						PageList = new PageListItem[10];
 						try
 						{
@@ -136,6 +135,7 @@ namespace PelbeDex
 								// The GetCalModes command takes precedence. The per-channel DAC
 								// A/B/C probes run only if it throws ArgumentException.
 								RalsaRo.PelbemexOutput[] DACmodes = (RalsaRo.PelbemexOutput[])_device.Command("GetCalModes");
+								Array.Resize(ref PageList, PageList.Length + DACmodes.Length);
 								//Include 1 less page since the 'Calibration' page handles one of them
 								for (int i = 1; i < DACmodes.Length; i++)
 								{
@@ -144,6 +144,7 @@ namespace PelbeDex
 						}
 						catch (ArgumentException)
 						{
+								Array.Resize(ref PageList, PageList.Length + 3);
 								//DAC A Calibration
 								try
 								{
