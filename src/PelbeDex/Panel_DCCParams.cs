@@ -529,7 +529,7 @@ namespace PelbeDex
 		                NewDCCHi = NewDCCHi - (((float)MeasuredHi - (float)OutputHi) * ((float)DCCHi - (float)DCCLo)) / ((float)MeasuredHi - (float)MeasuredLo);
 		                // A low value above the high value would invert the output, so nothing is
 		                // written and the loop ends.
-		                if (NewDCCLo > NewDCCHi)
+		                if (NewDCCLo > NewDCCHi || MeasuredHi == MeasuredLo)
 		                {
 		                    MessageBox.Show("DCC calibration out of range!", "DCC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		                    break;
@@ -590,7 +590,7 @@ namespace PelbeDex
                             }
                         }
                         // Buttons stay disabled until timer1 sees the write finish or fail.
-                        DisableButtons();
+                        if (timer1.Enabled) DisableButtons();
 		                break;
 		            }
 		            else if (result == DialogResult.Cancel)
