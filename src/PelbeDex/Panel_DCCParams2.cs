@@ -124,8 +124,8 @@ namespace PelbeDex
 				DACHiText.Text = "-----";
 			}
 
-			// When the read fails, temp stays at -1, which clears the selection.
-			CalModeCombo.SelectedIndex = temp;
+			// When the read fails or the value is not in the list, the selection is cleared.
+			CalModeCombo.SelectedIndex = temp < CalModeCombo.Items.Count ? temp : -1;
 		}
 
 		public void UpdateOutputModes()
@@ -160,7 +160,7 @@ namespace PelbeDex
 			}
 			catch {}
 
-			OutputModeCombo.SelectedIndex = temp;
+			OutputModeCombo.SelectedIndex = temp < OutputModeCombo.Items.Count ? temp : -1;
 		}
 
 		public override void UpdateData()
@@ -174,7 +174,8 @@ namespace PelbeDex
 			{
 				// Leaving the page puts the device back into the first cal mode. Only
 				// ArgumentException is caught, so any other failure propagates.
-				_device.Command ("WriteCalMode", new object[] {(ushort)CalModeList[0].OutputID});
+				if (CalModeList != null && CalModeList.Length > 0)
+					_device.Command ("WriteCalMode", new object[] {(ushort)CalModeList[0].OutputID});
 			}
 			catch (System.ArgumentException) {}
 
@@ -260,8 +261,8 @@ namespace PelbeDex
 			float lo = (float)_device.Get (mode.CalLowName);
 			float hi = (float)_device.Get (mode.CalHighName);
 			
-			// The controls stay disabled from here on, and every early return below leaves them
-			// disabled.
+			// The controls stay disabled from here on, and every early return below enables them
+			// again.
 			DisableButtons ();
 
 			try
@@ -273,6 +274,7 @@ namespace PelbeDex
 			catch 
 			{
 				System.Windows.Forms.MessageBox.Show("Error setting output mode", "DAC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				EnableButtons ();
 				return;
 			}
 
@@ -288,11 +290,15 @@ namespace PelbeDex
 				if ( !origlo.HasValue )
 				{
 					System.Windows.Forms.MessageBox.Show("Invalid value for low reading", "DAC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					EnableButtons ();
 					return;
 				}
 			}
 			else
+			{
+				EnableButtons ();
 				return;
+			}
 				
 			try
 			{
@@ -301,6 +307,7 @@ namespace PelbeDex
 			catch 
 			{
 				System.Windows.Forms.MessageBox.Show("Error setting output mode", "DAC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				EnableButtons ();
 				return;
 			}
 
@@ -316,11 +323,15 @@ namespace PelbeDex
                 if (!orighi.HasValue)
 				{
 					System.Windows.Forms.MessageBox.Show("Invalid value for high reading", "DAC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					EnableButtons ();
 					return;
 				}
 			}
 			else
+			{
+				EnableButtons ();
 				return;
+			}
 
 			// Two-point correction: each measured error is scaled by the DAC span per unit of
 			// measured span. Example with lo=0.2, hi=0.8, OutputLow=4, meter 4.5 and 19.5: span
@@ -333,10 +344,11 @@ namespace PelbeDex
 
 			// A low setting above the high one would invert the output, so nothing is written in
 			// that case.
-			if (newlo > newhi)
+			if (newlo > newhi || orighi.Value == origlo.Value)
 			{
 				MessageBox.Show("DCC calibration out of range!", "DCC Calibration", 
 								 MessageBoxButtons.OK, MessageBoxIcon.Error);
+				EnableButtons ();
 				return;
 			}
 
