@@ -88,7 +88,7 @@ namespace PelbeDex
 				// "ReflectedValue" register instead. It is shown without decimals or a unit label,
 				// and ReflectedTempLabel2 reads "Value".
 				try {
-					ReflectedTempText.Text = String.Format("{0:F0}", _units.Format((float)_device.Get("ReflectedValue")));
+					ReflectedTempText.Text = String.Format("{0:F0}", (float)_device.Get("ReflectedValue"));
 					ReflectedTempLabel2.Text = "Value";
 					UnitsLabel.Visible = false;
 					if((UInt16)_device.Get("ReflectedOnOff") != 0) {
