@@ -664,6 +664,9 @@ namespace PelbeDex {
             if(_Calibrate) {
                _Calibrate=false;
                Calibrate();
+               if(!_SaveRecord) {
+                  CalibrateButton.Enabled=true;
+               }
             }
             else {
                CalibrateButton.Enabled=true;
