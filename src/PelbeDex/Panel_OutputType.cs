@@ -36,7 +36,7 @@ namespace PelbeDex
 
         public override bool IsType(string id)
         {
-            if (String.Compare(id, "Panel_PolarityOnError") == 0)
+            if (String.Compare(id, "Panel_OutputType") == 0)
                 return true;
             return false;
         }
