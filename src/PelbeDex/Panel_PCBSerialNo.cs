@@ -11,8 +11,8 @@ namespace PelbeDex
 
         public override bool IsType(string id)
         {
-            // This panel answers to the calibration page id, not to its own class name.
-            if (string.Compare(id, "Panel_CalibrationParams") == 0)
+            // This panel answers to its own class name.
+            if (string.Compare(id, "Panel_PCBSerialNo") == 0)
                 return true;
 
             return false;
