@@ -19,7 +19,7 @@ namespace PelbeDex
 
 		public override bool IsType(String id)
 		{
-			if (String.Compare(id, "Panel_PolarityOnError") == 0)
+			if (String.Compare(id, "Panel_PeakHold") == 0)
 				return (true);
 			return (false);
 		}
