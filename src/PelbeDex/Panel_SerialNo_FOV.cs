@@ -340,6 +340,8 @@ namespace PelbeDex
                 outputtypes = (RalsaRo.PelbemexOutputType[])_device.Command("GetOutputTypes", sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber);
                 foreach (RalsaRo.PelbemexOutputType i in outputtypes)
                     OutputTypeCombo.Items.Add(i.OutputTypeName);
+                OutputTypeCombo.Visible = true;
+                OutputTypeLabel.Visible = true;
             }
             catch
             {
@@ -459,7 +461,7 @@ namespace PelbeDex
             {
                 WriteIndex++;
                 if (RangeCombo.Visible)
-                    _device.Command("WriteFixedRange", (ushort)RangeCombo.SelectedIndex);
+                    _device.Command("WriteFixedRange", (ushort)sensorranges[RangeCombo.SelectedIndex].RangeNumber);
             }
             else if (WriteIndex == 2)
             {
@@ -574,7 +576,7 @@ namespace PelbeDex
             if (e.KeyChar == '\r')
             {
                 e.Handled = true;
-                ApplyButton_Click(sender, null);
+                if (ApplyButton.Enabled) ApplyButton_Click(sender, null);
             }
             else if (e.KeyChar == (char)27)
             {
