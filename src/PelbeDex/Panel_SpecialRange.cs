@@ -78,6 +78,11 @@ namespace PelbeDex
             float max_limit = 2076.0f;
             float min_limit = -40.0f;
 
+            if (!ApplyButton.Enabled)
+            {
+                return;
+            }
+
             try
             {
                 // Text is parsed with the current culture, then DeFormat converts from display
