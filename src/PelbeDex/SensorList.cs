@@ -843,9 +843,9 @@ namespace PelbeDex
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
 
-            // Runs on the UI thread after DoWork. A cancelled run drops the new port and device.
+            // Runs on the UI thread after DoWork. A cancelled or failed run drops the new port and device.
             // Otherwise the device and the grown port list are handed to _add_sensor.
-            if ((backgroundWorker1.WorkerSupportsCancellation == true) && (e.Cancelled == true))
+            if ((e.Error != null) || ((backgroundWorker1.WorkerSupportsCancellation == true) && (e.Cancelled == true)))
             {
                 MessageBox.Show("Device is not responding!", OEM_Info.OEM.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
