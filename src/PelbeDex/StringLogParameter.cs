@@ -18,9 +18,8 @@ namespace PelbeDex
         }
         public override string GetNameString()
         {
-            // The column heading is always this fixed text, whatever name was passed to the
-            // constructor.
-            return "RAM";
+            // The column heading is the name that was passed to the constructor.
+            return _name;
         }
 
         public override string GetUnitsString()
