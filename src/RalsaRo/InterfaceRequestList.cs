@@ -119,7 +119,9 @@ namespace RalsaRo
             last = null;
             do
             {
-                if (found.slave == slave_to_remove)
+                // The head stays while it is in progress on the interface, so its result is not
+                // given to the next request.
+                if ((found.slave == slave_to_remove) && !((found == _FirstRequest) && (_pelbemex_interface.GetMode() != Interface_Modes.M_MB_IDLE)))
                 {
                     if (last == null)
                         _FirstRequest = found.next;
