@@ -251,7 +251,10 @@ namespace RalsaRo
         {
             _CalPostWritePending = true;
             _PostWritePending = true;
-            _RangePostWritePending = true;
+            if (!_InitialiseRange)
+            {
+                _RangePostWritePending = true;
+            }
         }
 
         /// <summary>
