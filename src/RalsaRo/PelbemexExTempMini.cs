@@ -383,8 +383,8 @@ namespace RalsaRo
         {
             _WriteData[(int)extemp_mini_index_t.iEmissivity] = (byte)(UInt16)Math.Round(Emissivity * 10000f);
             _WriteData[(int)extemp_mini_index_t.iEmissivity + 1] = (byte)(((UInt16)Math.Round(Emissivity * 10000f)) >> 8);
-            _WriteData[(int)extemp_mini_index_t.iReflectedTemp] = (byte)(UInt16)Math.Round(ReflectedTemp * 10f);
-            _WriteData[(int)extemp_mini_index_t.iReflectedTemp + 1] = (byte)(((UInt16)Math.Round(ReflectedTemp * 10f)) >> 8);
+            _WriteData[(int)extemp_mini_index_t.iReflectedTemp] = (byte)(Int16)Math.Round(ReflectedTemp * 10f);
+            _WriteData[(int)extemp_mini_index_t.iReflectedTemp + 1] = (byte)(((Int16)Math.Round(ReflectedTemp * 10f)) >> 8);
 
             if (ReflectedTempEnable)
             {
@@ -428,10 +428,10 @@ namespace RalsaRo
         /// </summary>
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
-            _WriteData[(int)extemp_mini_index_t.iT_Low] = (byte)(UInt16)Math.Round(T_Low * 10f);
-            _WriteData[(int)extemp_mini_index_t.iT_Low + 1] = (byte)(((UInt16)Math.Round(T_Low * 10f)) >> 8);
-            _WriteData[(int)extemp_mini_index_t.iT_High] = (byte)(UInt16)Math.Round(T_High * 10f);
-            _WriteData[(int)extemp_mini_index_t.iT_High + 1] = (byte)(((UInt16)Math.Round(T_High * 10f)) >> 8);
+            _WriteData[(int)extemp_mini_index_t.iT_Low] = (byte)(Int16)Math.Round(T_Low * 10f);
+            _WriteData[(int)extemp_mini_index_t.iT_Low + 1] = (byte)(((Int16)Math.Round(T_Low * 10f)) >> 8);
+            _WriteData[(int)extemp_mini_index_t.iT_High] = (byte)(Int16)Math.Round(T_High * 10f);
+            _WriteData[(int)extemp_mini_index_t.iT_High + 1] = (byte)(((Int16)Math.Round(T_High * 10f)) >> 8);
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
@@ -509,7 +509,7 @@ namespace RalsaRo
             r.command = 16;
             r.data2 = _CalWriteData;
             r.index2 = (int)extemp_mini_cal_index_t.iDACA_Lo;
-            r.address2 = (ushort)extemp_mini_cal_address_t.aDACA_Lo;
+            r.address2 = (ushort)((ushort)extemp_mini_cal_address_t.aDACA_Lo/address_divider);
             r.quantity2 = 4;
             r.repeat = false;
             r.attempt = 0;
@@ -605,7 +605,7 @@ namespace RalsaRo
             r.data2 = _CalWriteData;
             r.index2 = (int)extemp_mini_cal_index_t.iOutputMode;
 
-            r.address2 = (ushort)extemp_mini_cal_address_t.aOutputMode;
+            r.address2 = (ushort)((ushort)extemp_mini_cal_address_t.aOutputMode/address_divider);
 
             r.quantity2 = 2;
             r.repeat = false;
