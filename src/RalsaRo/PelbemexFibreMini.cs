@@ -1232,10 +1232,9 @@ namespace RalsaRo
                 data.AL1HYS             = (float)(Int16)((_ReadData[(int)fibremini_index_t.iAL1HYS + 1] << 8) + _ReadData[(int)fibremini_index_t.iAL1HYS]) / 10.0f;
                 data.AL2SP              = (float)(Int16)((_ReadData[(int)fibremini_index_t.iAL2SP + 1] << 8) + _ReadData[(int)fibremini_index_t.iAL2SP]) / 10.0f;
                 data.AL2HYS             = (float)(Int16)((_ReadData[(int)fibremini_index_t.iAL2HYS + 1] << 8) + _ReadData[(int)fibremini_index_t.iAL2HYS]) / 10.0f;
-                // Here the division by 10 is integer division on an unsigned count, so a raw 25 is
-                // read back as 2 and not 2.5.
-                data.AveragePeriod      = (UInt16)(((UInt16)_ReadData[(int)fibremini_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)fibremini_index_t.iAveragePeriod]) / 10;
-                data.HoldPeriod         = (UInt16)(((UInt16)_ReadData[(int)fibremini_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)fibremini_index_t.iHoldPeriod]) / 10;
+                // Periods are unsigned counts of tenths, so a raw 25 is read back as 2.5.
+                data.AveragePeriod      = (UInt16)(((UInt16)_ReadData[(int)fibremini_index_t.iAveragePeriod + 1] << 8) + _ReadData[(int)fibremini_index_t.iAveragePeriod]) / 10.0f;
+                data.HoldPeriod         = (UInt16)(((UInt16)_ReadData[(int)fibremini_index_t.iHoldPeriod + 1] << 8) + _ReadData[(int)fibremini_index_t.iHoldPeriod]) / 10.0f;
                 // Emissivity is stored in ten-thousandths: 9500 reads as 0.95.
                 data.Emissivity         = (float)(Int16)((_ReadData[(int)fibremini_index_t.iEmissivity+1] << 8) + _ReadData[(int)fibremini_index_t.iEmissivity]) / 10000.0f;
                 data.AL1STA0            = (UInt16)((_ReadData[(int)fibremini_index_t.iAL1STA0+1] << 8) + _ReadData[(int)fibremini_index_t.iAL1STA0]);
