@@ -1016,7 +1016,7 @@ namespace RalsaRo
                 // Sensor temperature is a 32-bit integer in tenths of a degree; 253 reads as 25.3.
                 Data.SensorTemp = (float)BitConverter.ToInt32(_ReadData, 8) / 10.0f;
                 Data.To1 = (float)BitConverter.ToInt16(_ReadData, 12) / 10.0f;
-                Data.To2 = (float)BitConverter.ToInt16(_ReadData, 12) / 10.0f;
+                Data.To2 = (float)BitConverter.ToInt16(_ReadData, 14) / 10.0f;
 
                 /* Interpret as 4 bytes, two values to a 16 bit register. */
                 /* Read Case Style */
@@ -1047,7 +1047,7 @@ namespace RalsaRo
 
                 /* Calculate Processed Temp */
                 float VS = Table.Crunch((float)Data.SensorTemp, false);
-                // Uses To1 from offset 12 for both; To2 at offset 14 is never decoded here.
+                // To1 and To2 do not enter the processed temperature.
                 float ct_top = (float)Data.Gain * ((float)Data.V_OTS - ((float)Data.kV2 * (float)Data.V_OTS2) + (float)Data.Offset);
                 // Worked example: Gain 1, V_OTS 0.3, kV2 1.5, V_OTS2 0, Offset 0 gives ct_top 0.3,
                 // so ct is about 1.005 plus VS before the reverse lookup.
