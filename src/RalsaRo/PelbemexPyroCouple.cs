@@ -487,7 +487,7 @@ namespace RalsaRo
             r.data2 = _WriteData;
             r.index2 = (ushort)pyrocouple_index_t.iOutputType;
             r.address2 = (ushort)pyrocouple_address_t.aOutputType;
-            r.quantity1 = 1;
+            r.quantity2 = 1;
             r.repeat = false;
             r.attempt = 0;
             r.onfinish = new InterfaceRequestFunction(ProcessWrite);       // all writes to Pyrocouple use the same receive function
@@ -504,7 +504,7 @@ namespace RalsaRo
         {
             if (gain.Value != data.Config.Gain)
             {
-                PelbemexDetectorConfig cfg = new PelbemexDetectorConfig();
+                PelbemexDetectorConfig cfg = data.Config;
 
                 // The 8-byte config block holds one field per byte (bytes 80..87), matching
                 // Process; the gain is at +6, byte 86. Every byte is masked to its low 4 bits, so
@@ -540,10 +540,10 @@ namespace RalsaRo
         /// </summary>
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
-            _WriteData[(int)pyrocouple_index_t.iT_Low] = (byte)(ushort)(Math.Round(T_Low * 10f, 0));
-            _WriteData[(int)pyrocouple_index_t.iT_Low + 1] = (byte)((ushort)(Math.Round(T_Low * 10f, 0)) >> 8);
-            _WriteData[(int)pyrocouple_index_t.iT_High] = (byte)(ushort)(Math.Round(T_High * 10f, 0));
-            _WriteData[(int)pyrocouple_index_t.iT_High + 1] = (byte)((ushort)(Math.Round(T_High * 10f, 0)) >> 8);
+            _WriteData[(int)pyrocouple_index_t.iT_Low] = (byte)(short)(Math.Round(T_Low * 10f, 0));
+            _WriteData[(int)pyrocouple_index_t.iT_Low + 1] = (byte)((short)(Math.Round(T_Low * 10f, 0)) >> 8);
+            _WriteData[(int)pyrocouple_index_t.iT_High] = (byte)(short)(Math.Round(T_High * 10f, 0));
+            _WriteData[(int)pyrocouple_index_t.iT_High + 1] = (byte)((short)(Math.Round(T_High * 10f, 0)) >> 8);
 
             InterfaceRequest r = new InterfaceRequest();
             r.slave = _SlaveAddress;
