@@ -463,10 +463,6 @@ namespace RalsaRo
             break;
         case 2:
             {
-                        // Signed value in thousandths. Raw 1000 gives a gain of 1.0.
-                        data.CorrectionGain = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iCorrectionGain) / (float)1000.0;
-                        // Signed value in tenths. Raw -25 gives -2.5.
-                        data.CorrectionOffset = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iCorrectionOffset) / (float)10.0;
                         read_loop = 3; SetupRead(read_loop);
             };
             break;
@@ -498,6 +494,10 @@ namespace RalsaRo
                         // step 5 needs it for clamping.
                         data.RangeMin = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iRangeMin) / (float)10.0;
                         data.RangeMax = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iRangeMax) / (float)10.0;
+                        // Signed value in thousandths. Raw 1000 gives a gain of 1.0.
+                        data.CorrectionGain = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iCorrectionGain) / (float)1000.0;
+                        // Signed value in tenths. Raw -25 gives -2.5.
+                        data.CorrectionOffset = (float)BitConverter.ToInt16(_ReadData, (int)pyrocube_index_t.iCorrectionOffset) / (float)10.0;
                         read_loop = 4; SetupRead(read_loop);
             };
             break;
@@ -707,8 +707,8 @@ namespace RalsaRo
 
             // Truncated toward zero with no scaling: 25.7 gives 25. This matches the unscaled read
             // in step 10.
-            _WriteData[(int)pyrocube_index_t.iReflectedValue] = (byte)(UInt16)ReflectedValue;
-            _WriteData[(int)pyrocube_index_t.iReflectedValue + 1] = (byte)((UInt16)ReflectedValue >> 8);
+            _WriteData[(int)pyrocube_index_t.iReflectedValue] = (byte)(UInt16)(Int16)ReflectedValue;
+            _WriteData[(int)pyrocube_index_t.iReflectedValue + 1] = (byte)((UInt16)(Int16)ReflectedValue >> 8);
 
             if (ReflectedTempEnable)
             {
@@ -815,8 +815,8 @@ namespace RalsaRo
             _WriteData[(int)pyrocube_index_t.iCorrectionGain] = (byte)(UInt16)Math.Round(Gain * (float)1000.0);
             _WriteData[(int)pyrocube_index_t.iCorrectionGain + 1] = (byte)((UInt16)Math.Round(Gain * (float)1000.0) >> 8);
 
-            _WriteData[(int)pyrocube_index_t.iCorrectionOffset] = (byte)(UInt16)Math.Round(Offset * (float)10.0);
-            _WriteData[(int)pyrocube_index_t.iCorrectionOffset + 1] = (byte)((UInt16)Math.Round(Offset * (float)10.0) >> 8);
+            _WriteData[(int)pyrocube_index_t.iCorrectionOffset] = (byte)(UInt16)(Int16)Math.Round(Offset * (float)10.0);
+            _WriteData[(int)pyrocube_index_t.iCorrectionOffset + 1] = (byte)((UInt16)(Int16)Math.Round(Offset * (float)10.0) >> 8);
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;
