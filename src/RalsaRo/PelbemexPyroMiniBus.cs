@@ -426,7 +426,7 @@ namespace RalsaRo
 		/// </summary>
 		protected bool WritePending()
 		{
-            return ((_WritePending > 0) || (_PostWritePending || _CalPostWritePending));
+            return ((_WritePending > 0) || (_PostWritePending || (_CalPostWritePending && address_offset == 0)));
 		}
 
 		/// <summary>
@@ -455,7 +455,7 @@ namespace RalsaRo
 			float BBlow = Table.Crunch( Tlow, false );
 			float BBhigh = Table.Crunch( Thigh, false );
 			float BBa = Table.Crunch( Ta, false );
-			if( float.IsNaN( BBlow ) || float.IsNaN( BBhigh ) || float.IsNaN( BBa ) )
+			if( float.IsNaN( BBlow ) || float.IsNaN( BBhigh ) || float.IsNaN( BBa ) || !caldata.kO.HasValue )
 			{
 				return CalibrationStatus.CalibrationOutOfRange;
 			}
