@@ -758,8 +758,8 @@ namespace RalsaRo
                     _CalReadData[(int)pyronfc_cal_index_t.iCalVersion + 0]);
 
                 // kO is stored as a raw IEEE float and is read only when the calibration version
-                // is 211 or later. Older blocks leave it null, and Calibrate then casts it to
-                // float.
+                // is 211 or later. Older blocks leave it null, and Calibrate then reports the
+                // calibration as out of range.
                 if (caldata.CalVersion >= 211)
                     caldata.kO = BitConverter.ToSingle(_CalReadData, (int)pyronfc_cal_index_t.ikO);
                 else
@@ -1207,6 +1207,12 @@ namespace RalsaRo
 
             // NaN from the lookup table marks a temperature outside the table's range.
             if (float.IsNaN(Vambient) || float.IsNaN(Vatlow) || float.IsNaN(Vathigh))
+            {
+                return (CalibrationStatus.CalibrationOutOfRange);
+            }
+
+            // Without a kO value from the calibration block no gain can be computed.
+            if (!caldata.kO.HasValue)
             {
                 return (CalibrationStatus.CalibrationOutOfRange);
             }
