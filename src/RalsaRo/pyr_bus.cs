@@ -446,8 +446,8 @@ namespace RalsaRo
         {
             _CalWriteData[(int)pyrobus_cal_index_t.iGain     + 0] = (byte)((UInt16)(Gain * 10000.0f));
             _CalWriteData[(int)pyrobus_cal_index_t.iGain     + 1] = (byte)((UInt16)(Gain * 10000.0f) >> 8);
-            _CalWriteData[(int)pyrobus_cal_index_t.iOffset   + 0] = (byte)((UInt16)(Offset * 10000.0f));
-            _CalWriteData[(int)pyrobus_cal_index_t.iOffset   + 1] = (byte)((UInt16)(Offset * 10000.0f) >> 8);
+            _CalWriteData[(int)pyrobus_cal_index_t.iOffset   + 0] = (byte)((UInt16)(Int16)(Offset * 10000.0f));
+            _CalWriteData[(int)pyrobus_cal_index_t.iOffset   + 1] = (byte)((UInt16)(Int16)(Offset * 10000.0f) >> 8);
 
             /* generate modbus request */
             InterfaceRequest write_request = new InterfaceRequest();
