@@ -308,8 +308,8 @@ namespace RalsaRo
 			_WriteData[(int)ci5344_digi_index_t.iEmissivity] = (byte)((ushort)Math.Round((Emissivity * 10000), 0) & 0xFF);
 			_WriteData[(int)ci5344_digi_index_t.iEmissivity + 1] = (byte)(((ushort)Math.Round((Emissivity * 10000), 0)>>8) & 0xFF);
 
-			_WriteData[(int)ci5344_digi_index_t.iReflectedTemp] = (byte)((ushort)Math.Round((ReflectedTemp * 10), 0) & 0xFF);
-			_WriteData[(int)ci5344_digi_index_t.iReflectedTemp + 1] = (byte)(((ushort)Math.Round((ReflectedTemp * 10), 0)>>8) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iReflectedTemp] = (byte)((short)Math.Round((ReflectedTemp * 10), 0) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iReflectedTemp + 1] = (byte)(((short)Math.Round((ReflectedTemp * 10), 0)>>8) & 0xFF);
 
 			if (ReflectedTempEnable == true)
 			{
@@ -403,11 +403,11 @@ namespace RalsaRo
 		/// </summary>
 		protected void WriteTemperatureRange(float T_Low, float T_High)
 		{
-			_WriteData[(int)ci5344_digi_index_t.iT_Low] = (byte)((ushort)Math.Round((T_Low * 10), 0) & 0xFF);
-			_WriteData[(int)ci5344_digi_index_t.iT_Low + 1] = (byte)(((ushort)Math.Round((T_Low * 10), 0)>>8) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iT_Low] = (byte)((short)Math.Round((T_Low * 10), 0) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iT_Low + 1] = (byte)(((short)Math.Round((T_Low * 10), 0)>>8) & 0xFF);
 
-			_WriteData[(int)ci5344_digi_index_t.iT_High] = (byte)((ushort)Math.Round((T_High * 10), 0) & 0xFF);
-			_WriteData[(int)ci5344_digi_index_t.iT_High + 1] = (byte)(((ushort)Math.Round((T_High * 10), 0)>>8) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iT_High] = (byte)((short)Math.Round((T_High * 10), 0) & 0xFF);
+			_WriteData[(int)ci5344_digi_index_t.iT_High + 1] = (byte)(((short)Math.Round((T_High * 10), 0)>>8) & 0xFF);
 
 			InterfaceRequest q = new InterfaceRequest();
 			q.slave = _SlaveAddress;

@@ -268,8 +268,8 @@ namespace RalsaRo
             // The reflected temperature is stored in tenths, so 25.0 becomes 250. Negative values
             // pass through the UInt16 cast, and the sign is recovered by the short cast in
             // Process.
-            _WriteData[(int)ci5413_index_t.iReflectedTemp] = (byte)(UInt16)Math.Round(ReflectedTemp * 10);
-            _WriteData[(int)ci5413_index_t.iReflectedTemp + 1] = (byte)((UInt16)Math.Round(ReflectedTemp * 10) >> 8);
+            _WriteData[(int)ci5413_index_t.iReflectedTemp] = (byte)(Int16)Math.Round(ReflectedTemp * 10);
+            _WriteData[(int)ci5413_index_t.iReflectedTemp + 1] = (byte)((Int16)Math.Round(ReflectedTemp * 10) >> 8);
 
             if (ReflectedTempEnable)
             {
@@ -372,10 +372,10 @@ namespace RalsaRo
 
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
-            _WriteData[(int)ci5413_index_t.iT_Low] = (byte)(UInt16)Math.Round(T_Low * 10);
-            _WriteData[(int)ci5413_index_t.iT_Low + 1] = (byte)((UInt16)Math.Round(T_Low * 10) >> 8);
-            _WriteData[(int)ci5413_index_t.iT_High] = (byte)(UInt16)Math.Round(T_High * 10);
-            _WriteData[(int)ci5413_index_t.iT_High + 1] = (byte)((UInt16)Math.Round(T_High * 10) >> 8);
+            _WriteData[(int)ci5413_index_t.iT_Low] = (byte)(Int16)Math.Round(T_Low * 10);
+            _WriteData[(int)ci5413_index_t.iT_Low + 1] = (byte)((Int16)Math.Round(T_Low * 10) >> 8);
+            _WriteData[(int)ci5413_index_t.iT_High] = (byte)(Int16)Math.Round(T_High * 10);
+            _WriteData[(int)ci5413_index_t.iT_High + 1] = (byte)((Int16)Math.Round(T_High * 10) >> 8);
 
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;

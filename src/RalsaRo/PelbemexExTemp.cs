@@ -273,10 +273,10 @@ namespace RalsaRo
 			// aT_Low & aT_High = 30 & 32 - input register addresses
 			// 2 registers, starting index 30, indexes 30,31,32,33
 			//
-			this._WriteData[(int)extemp_address_t.aT_Low + 0] = (byte)(ushort)Math.Round((float)(T_Low * 10.0F), 0); // index30 - lo byte of ushort
-			this._WriteData[(int)extemp_address_t.aT_Low + 1] = (byte)((ushort)Math.Round((float)(T_Low * 10.0F), 0) >> 8); // index31 - hi byte of ushort
-			this._WriteData[(int)extemp_address_t.aT_High + 0] = (byte)(ushort)Math.Round((float)(T_High * 10.0F), 0); // index32
-			this._WriteData[(int)extemp_address_t.aT_High + 1] = (byte)((ushort)Math.Round((float)(T_High * 10.0F), 0) >> 8); // index33
+			this._WriteData[(int)extemp_address_t.aT_Low + 0] = (byte)(short)Math.Round((float)(T_Low * 10.0F), 0); // index30 - lo byte of ushort
+			this._WriteData[(int)extemp_address_t.aT_Low + 1] = (byte)((short)Math.Round((float)(T_Low * 10.0F), 0) >> 8); // index31 - hi byte of ushort
+			this._WriteData[(int)extemp_address_t.aT_High + 0] = (byte)(short)Math.Round((float)(T_High * 10.0F), 0); // index32
+			this._WriteData[(int)extemp_address_t.aT_High + 1] = (byte)((short)Math.Round((float)(T_High * 10.0F), 0) >> 8); // index33
 
 			// Write data to the memory
 			InterfaceRequest request = new InterfaceRequest();
@@ -356,8 +356,8 @@ namespace RalsaRo
 
 			_CalWriteData[(int)extemp_cal_index_t.iGain + 0] = (byte)(ushort)(Gain * 10000.0F); // index4
 			_CalWriteData[(int)extemp_cal_index_t.iGain + 1] = (byte)((ushort)(Gain * 10000.0F) >> 8); // index5
-			_CalWriteData[(int)extemp_cal_index_t.iOffset + 0] = (byte)(ushort)(Offset * 10000.0F); // index6
-			_CalWriteData[(int)extemp_cal_index_t.iOffset + 1] = (byte)((ushort)(Offset * 10000.0F) >> 8); // index7
+			_CalWriteData[(int)extemp_cal_index_t.iOffset + 0] = (byte)(short)(Offset * 10000.0F); // index6
+			_CalWriteData[(int)extemp_cal_index_t.iOffset + 1] = (byte)((short)(Offset * 10000.0F) >> 8); // index7
 			// Write data to the memory
 			InterfaceRequest request = new InterfaceRequest();
 			request.slave = this._SlaveAddress; // slaveaddress

@@ -313,8 +313,8 @@ namespace RalsaRo
             _WriteData[(int)fibremini_index_t.iEmissivity]              = (byte)((UInt16)Math.Round(Emissivity * 10000.0f, 0));
             _WriteData[(int)fibremini_index_t.iEmissivity + 1]          = (byte)((UInt16)Math.Round(Emissivity * 10000.0f, 0) >> 8);
             // Reflected temperature is sent in tenths: 25.3 becomes 253.
-            _WriteData[(int)fibremini_index_t.iReflectedTemp]           = (byte)((UInt16)Math.Round(ReflectedTemp * 10.0f, 0));
-            _WriteData[(int)fibremini_index_t.iReflectedTemp + 1]       = (byte)((UInt16)Math.Round(ReflectedTemp * 10.0f, 0) >> 8);
+            _WriteData[(int)fibremini_index_t.iReflectedTemp]           = (byte)((Int16)Math.Round(ReflectedTemp * 10.0f, 0));
+            _WriteData[(int)fibremini_index_t.iReflectedTemp + 1]       = (byte)((Int16)Math.Round(ReflectedTemp * 10.0f, 0) >> 8);
 
             if (ReflectedTempEnable == true)
             {
@@ -437,10 +437,10 @@ namespace RalsaRo
         /// </summary>
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
-            _WriteData[(int)fibremini_index_t.iT_Low]             = (byte)((UInt16)Math.Round(T_Low * 10.0f, 0));
-            _WriteData[(int)fibremini_index_t.iT_Low + 1]         = (byte)((UInt16)Math.Round(T_Low * 10.0f, 0) >> 8);
-            _WriteData[(int)fibremini_index_t.iT_High]            = (byte)((UInt16)Math.Round(T_High * 10.0f, 0));
-            _WriteData[(int)fibremini_index_t.iT_High + 1]        = (byte)((UInt16)Math.Round(T_High * 10.0f, 0) >> 8);
+            _WriteData[(int)fibremini_index_t.iT_Low]             = (byte)((Int16)Math.Round(T_Low * 10.0f, 0));
+            _WriteData[(int)fibremini_index_t.iT_Low + 1]         = (byte)((Int16)Math.Round(T_Low * 10.0f, 0) >> 8);
+            _WriteData[(int)fibremini_index_t.iT_High]            = (byte)((Int16)Math.Round(T_High * 10.0f, 0));
+            _WriteData[(int)fibremini_index_t.iT_High + 1]        = (byte)((Int16)Math.Round(T_High * 10.0f, 0) >> 8);
 
             InterfaceRequest Write      = new InterfaceRequest();
             Write.slave                 = _SlaveAddress;

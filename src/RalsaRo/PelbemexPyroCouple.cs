@@ -255,8 +255,8 @@ namespace RalsaRo
             ushort c, d;
             // Reflected temperature in tenths of a degree, so 25.3 becomes 253. Process reads it
             // back as signed.
-            d = (ushort)Math.Round(ReflectedTemp * 10f, 0);
-            c = (ushort)((ushort)Math.Round(ReflectedTemp * 10f, 0) >> 8);
+            d = (ushort)(short)Math.Round(ReflectedTemp * 10f, 0);
+            c = (ushort)((short)Math.Round(ReflectedTemp * 10f, 0) >> 8);
 
             _WriteData[18] = (byte)d;
             _WriteData[19] = (byte)c;

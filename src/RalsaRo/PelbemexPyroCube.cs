@@ -771,11 +771,11 @@ namespace RalsaRo
         {
             // Rounded tenths: 350.04 gives 3500. The value is cast to UInt16, so the two bytes
             // carry its 16-bit pattern.
-            _WriteData[(int)pyrocube_index_t.iT_High] = (byte)(UInt16)Math.Round(T_High * (float)10.0);
-            _WriteData[(int)pyrocube_index_t.iT_High+ 1] = (byte)((UInt16)Math.Round(T_High * (float)10.0) >> 8);
+            _WriteData[(int)pyrocube_index_t.iT_High] = (byte)(Int16)Math.Round(T_High * (float)10.0);
+            _WriteData[(int)pyrocube_index_t.iT_High+ 1] = (byte)((Int16)Math.Round(T_High * (float)10.0) >> 8);
             
-            _WriteData[(int)pyrocube_index_t.iT_Low] = (byte)(UInt16)Math.Round(T_Low*(float)10.0);
-            _WriteData[(int)pyrocube_index_t.iT_Low+ 1] = (byte)((UInt16)Math.Round(T_Low*(float)10.0) >> 8);
+            _WriteData[(int)pyrocube_index_t.iT_Low] = (byte)(Int16)Math.Round(T_Low*(float)10.0);
+            _WriteData[(int)pyrocube_index_t.iT_Low+ 1] = (byte)((Int16)Math.Round(T_Low*(float)10.0) >> 8);
             
             InterfaceRequest request = new InterfaceRequest();
             request.slave = _SlaveAddress;

@@ -244,8 +244,8 @@ namespace RalsaRo
             // back as a signed short.
             _WriteData[(int)pyromini_index_t.iEmissivity + 0] = (byte)(ushort)Math.Round(Emissivity * 10000);
             _WriteData[(int)pyromini_index_t.iEmissivity + 1] = (byte)((ushort)Math.Round(Emissivity * 10000) >> 8);
-            _WriteData[(int)pyromini_index_t.iEmissivity + 2] = (byte)(ushort)Math.Round(ReflectedTemp * 10);
-            _WriteData[(int)pyromini_index_t.iEmissivity + 3] = (byte)((ushort)Math.Round(ReflectedTemp * 10) >> 8);
+            _WriteData[(int)pyromini_index_t.iEmissivity + 2] = (byte)(short)Math.Round(ReflectedTemp * 10);
+            _WriteData[(int)pyromini_index_t.iEmissivity + 3] = (byte)((short)Math.Round(ReflectedTemp * 10) >> 8);
 
             if (ReflectedTempEnable)
             {
@@ -313,10 +313,10 @@ namespace RalsaRo
         /// </summary>
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
-            _WriteData[(int)pyromini_index_t.iT_Low + 0] = (byte)(ushort)Math.Round(T_Low * 10);
-            _WriteData[(int)pyromini_index_t.iT_Low + 1] = (byte)((ushort)Math.Round(T_Low * 10) >> 8);
-            _WriteData[(int)pyromini_index_t.iT_Low + 2] = (byte)(ushort)Math.Round(T_High * 10);
-            _WriteData[(int)pyromini_index_t.iT_Low + 3] = (byte)((ushort)Math.Round(T_High * 10) >> 8);
+            _WriteData[(int)pyromini_index_t.iT_Low + 0] = (byte)(short)Math.Round(T_Low * 10);
+            _WriteData[(int)pyromini_index_t.iT_Low + 1] = (byte)((short)Math.Round(T_Low * 10) >> 8);
+            _WriteData[(int)pyromini_index_t.iT_Low + 2] = (byte)(short)Math.Round(T_High * 10);
+            _WriteData[(int)pyromini_index_t.iT_Low + 3] = (byte)((short)Math.Round(T_High * 10) >> 8);
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;
             nRequest.command = (byte)Interface_Commands.WriteMultipleRegisters;
@@ -364,8 +364,8 @@ namespace RalsaRo
         {
             _CalWriteData[(int)pyromini_cal_index_t.iGain + 0] = (byte)(ushort)(Gain * 10000);
             _CalWriteData[(int)pyromini_cal_index_t.iGain + 1] = (byte)((ushort)(Gain * 10000) >> 8);
-            _CalWriteData[(int)pyromini_cal_index_t.iGain + 2] = (byte)(ushort)(Offset * 10000);
-            _CalWriteData[(int)pyromini_cal_index_t.iGain + 3] = (byte)((ushort)(Offset * 10000) >> 8);
+            _CalWriteData[(int)pyromini_cal_index_t.iGain + 2] = (byte)(short)(Offset * 10000);
+            _CalWriteData[(int)pyromini_cal_index_t.iGain + 3] = (byte)((short)(Offset * 10000) >> 8);
 
             InterfaceRequest nRequest = new InterfaceRequest();
             nRequest.slave = _SlaveAddress;

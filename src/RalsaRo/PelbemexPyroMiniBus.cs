@@ -247,8 +247,8 @@ namespace RalsaRo
 			// Reflected temperature in tenths of a degree: 23.5 becomes 235. A negative value is
 			// cast straight to ushort, so it lands as its two's-complement bit pattern, which
 			// Process reads back as a signed short.
-			_WriteData[12] = (byte)(ushort)(Math.Round(ReflectedTemp * 10, 0));
-			_WriteData[13] = (byte)((ushort)(Math.Round(ReflectedTemp * 10, 0)) >> 8);
+			_WriteData[12] = (byte)(short)(Math.Round(ReflectedTemp * 10, 0));
+			_WriteData[13] = (byte)((short)(Math.Round(ReflectedTemp * 10, 0)) >> 8);
             if (ReflectedTempEnable == true)
             {
                 _WriteData[10] = 0x01;

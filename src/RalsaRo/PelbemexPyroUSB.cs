@@ -236,8 +236,8 @@ namespace RalsaRo {
 		protected void WriteCompensation (Single Emissivity, Single ReflectedTemp, Boolean ReflectedTempEnable) {
 			_WriteData[((Int32)pyrousb_index_t.iEmissivity)    ] = (Byte)(UInt16)Math.Round(Emissivity * 10000.0f,0);
 			_WriteData[((Int32)pyrousb_index_t.iEmissivity) + 1] = (Byte)((UInt16)(Math.Round(Emissivity * 10000.0f, 0)) >> 8);
-			_WriteData[((Int32)pyrousb_index_t.iReflectedTemp) + 0] = (Byte)(UInt16)Math.Round(ReflectedTemp * 10.0f, 0);
-			_WriteData[((Int32)pyrousb_index_t.iReflectedTemp) + 1] = (Byte)((UInt16)(Math.Round(ReflectedTemp * 10.0f,0)) >> 8);
+			_WriteData[((Int32)pyrousb_index_t.iReflectedTemp) + 0] = (Byte)(Int16)Math.Round(ReflectedTemp * 10.0f, 0);
+			_WriteData[((Int32)pyrousb_index_t.iReflectedTemp) + 1] = (Byte)((Int16)(Math.Round(ReflectedTemp * 10.0f,0)) >> 8);
 			if (ReflectedTempEnable) {
 				_WriteData[((Int32)pyrousb_index_t.iReflectedOnOff) + 0] = 0x01;
 				_WriteData[((Int32)pyrousb_index_t.iReflectedOnOff) + 1] = 0x00;
@@ -337,10 +337,10 @@ namespace RalsaRo {
 		/// Registers 10-11, scaled by 10. For example, 45.5 becomes 455 and 300.0 becomes 3000.
 		/// </summary>
 		protected void WriteTemperatureRange (Single T_Low, Single T_High) {
-			_WriteData[((Int32)pyrousb_index_t.iT_Low)    ] = (Byte)(UInt16)Math.Round(T_Low * 10.0f,0);
-			_WriteData[((Int32)pyrousb_index_t.iT_Low) + 1] = (Byte)((UInt16)(Math.Round(T_Low  * 10.0f, 0)) >> 8);
-			_WriteData[((Int32)pyrousb_index_t.iT_High)    ] = (Byte)(UInt16)Math.Round(T_High * 10.0f,0);
-			_WriteData[((Int32)pyrousb_index_t.iT_High) + 1] = (Byte)((UInt16)(Math.Round(T_High * 10.0f, 0)) >> 8);
+			_WriteData[((Int32)pyrousb_index_t.iT_Low)    ] = (Byte)(Int16)Math.Round(T_Low * 10.0f,0);
+			_WriteData[((Int32)pyrousb_index_t.iT_Low) + 1] = (Byte)((Int16)(Math.Round(T_Low  * 10.0f, 0)) >> 8);
+			_WriteData[((Int32)pyrousb_index_t.iT_High)    ] = (Byte)(Int16)Math.Round(T_High * 10.0f,0);
+			_WriteData[((Int32)pyrousb_index_t.iT_High) + 1] = (Byte)((Int16)(Math.Round(T_High * 10.0f, 0)) >> 8);
 			InterfaceRequest r = new InterfaceRequest();
 			r.slave          = _SlaveAddress;
 			r.command        = (byte)Interface_Commands.PresetMultipleRegisters;

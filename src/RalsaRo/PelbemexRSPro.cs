@@ -432,8 +432,8 @@ namespace RalsaRo
         {
             _WriteData[(int)rspro_address_t.aEmissivity*2+0] = (byte)(UInt16)Math.Round(Emissivity * 10000F, 0);
             _WriteData[(int)rspro_address_t.aEmissivity*2+1] = (byte)(((UInt16)Math.Round(Emissivity * 10000F, 0)) >> 8);
-            _WriteData[(int)rspro_address_t.aReflectedTemp * 2 + 0] = (byte)(UInt16)Math.Round(ReflectedTemp * 10F, 0);
-            _WriteData[(int)rspro_address_t.aReflectedTemp*2+1] = (byte)(((UInt16)Math.Round(ReflectedTemp * 10F, 0)) >> 8);
+            _WriteData[(int)rspro_address_t.aReflectedTemp * 2 + 0] = (byte)(Int16)Math.Round(ReflectedTemp * 10F, 0);
+            _WriteData[(int)rspro_address_t.aReflectedTemp*2+1] = (byte)(((Int16)Math.Round(ReflectedTemp * 10F, 0)) >> 8);
             if (ReflectedTempEnable)
             {
                 _WriteData[(int)rspro_address_t.aReflectedOnOff*2+0] = 0x01;
@@ -537,10 +537,10 @@ namespace RalsaRo
         protected void WriteTemperatureRange(float T_Low, float T_High)
         {
             // Temperatures are in tenths of a degree. For example, 1000.0 becomes 10000.
-            _WriteData[(int)rspro_address_t.aT_Low * 2 + 0] = (byte)(UInt16)Math.Round(T_Low * 10F, 0);
-            _WriteData[(int)rspro_address_t.aT_Low * 2 + 1] = (byte)(((UInt16)Math.Round(T_Low * 10F, 0)) >> 8);
-            _WriteData[(int)rspro_address_t.T_High * 2 + 0] = (byte)(UInt16)Math.Round(T_High * 10F, 0);
-            _WriteData[(int)rspro_address_t.T_High * 2 + 1] = (byte)(((UInt16)Math.Round(T_High * 10F, 0)) >> 8);
+            _WriteData[(int)rspro_address_t.aT_Low * 2 + 0] = (byte)(Int16)Math.Round(T_Low * 10F, 0);
+            _WriteData[(int)rspro_address_t.aT_Low * 2 + 1] = (byte)(((Int16)Math.Round(T_Low * 10F, 0)) >> 8);
+            _WriteData[(int)rspro_address_t.T_High * 2 + 0] = (byte)(Int16)Math.Round(T_High * 10F, 0);
+            _WriteData[(int)rspro_address_t.T_High * 2 + 1] = (byte)(((Int16)Math.Round(T_High * 10F, 0)) >> 8);
 
             System.Diagnostics.Debug.WriteLine("Preparing for Write to RS Pro Device " + _SlaveAddress.ToString());
             InterfaceRequest req;

@@ -318,8 +318,8 @@ namespace RalsaRo
             _WriteData[(int)pyrobus_index_t.iEmissivity] = (byte)((UInt16)Math.Round(Emissivity * 10000.0f));
             _WriteData[(int)pyrobus_index_t.iEmissivity + 1] = (byte)((UInt16)Math.Round(Emissivity * 10000.0f) >> 8);
 
-            _WriteData[(int)pyrobus_index_t.iReflectedTemp] = (byte)((UInt16)Math.Round(ReflectedTemp * 10.0f));
-            _WriteData[(int)pyrobus_index_t.iReflectedTemp + 1] = (byte)((UInt16)Math.Round(ReflectedTemp * 10.0f) >> 8);
+            _WriteData[(int)pyrobus_index_t.iReflectedTemp] = (byte)((Int16)Math.Round(ReflectedTemp * 10.0f));
+            _WriteData[(int)pyrobus_index_t.iReflectedTemp + 1] = (byte)((Int16)Math.Round(ReflectedTemp * 10.0f) >> 8);
 
             // Bit 0x80 of the status register switches reflected-temperature compensation. The
             // other status bits are copied from the last read value so that they are preserved.
