@@ -161,5 +161,83 @@ namespace PelbeDex.Tests
             Assert.Equal(1.25f, (float)device.Get("Gain"));
             Assert.Equal(1001u, (uint)device.Get("PCB_SerialNo"));
         }
+
+        /// <summary>
+        /// FibreMini reads its periods in tenths of a second, and a head reads both object
+        /// temperatures, each from its own register.
+        /// </summary>
+        [Fact]
+        public void FibreMiniAndHeadDecodeEachValueFromItsOwnRegister()
+        {
+            var wire = new FakeInterface();
+            wire.Registers[20] = 25;                        // AveragePeriod, tenths
+            var fibre = Ui.Connected(list => new PelbemexFibreMini(1, list), wire);
+            // The unlock write is decoded too, so one more pass reads the block.
+            fibre.RequestList().Process();
+            Assert.Equal(2.5f, (float)fibre.Get("AveragePeriod"), 3);
+
+            wire = new FakeInterface();
+            wire.Registers[6] = 250;                        // To1, tenths
+            wire.Registers[7] = 300;                        // To2
+            var head = Ui.Connected(list => new PelbemexHead(1, list), wire);
+            Assert.Equal(30f, (float)head.Get("To2"), 3);
+        }
+
+        /// <summary>
+        /// PyroCube shows the correction it holds once it has read its first full cycle.
+        /// </summary>
+        [Fact]
+        public void PyroCubeReadsItsCorrectionInTheFirstCycle()
+        {
+            var wire = new FakeInterface();
+            wire.Registers[539] = 1250;                     // CorrectionGain, thousandths
+            wire.Registers[540] = unchecked((ushort)-25);   // CorrectionOffset, tenths
+            var cube = Ui.Connected(list => new PelbemexPyroCube(1, list), wire);
+
+            Assert.Equal(1.25f, (float)cube.Get("CorrectionGain"), 3);
+            Assert.Equal(-2.5f, (float)cube.Get("CorrectionOffset"), 3);
+        }
+
+        /// <summary>
+        /// Writes land on the registers they name: PyroCouple's output type, and ExTempMini's DAC
+        /// calibration over its word-addressed link.
+        /// </summary>
+        [Fact]
+        public void WritesLandOnTheRegistersTheyName()
+        {
+            var wire = new FakeInterface();
+            var couple = Ui.Connected(list => new PelbemexPyroCouple(1, list), wire);
+            couple.Command("WriteOutputType", (ushort)2);
+            couple.RequestList().Process();
+            Assert.Equal(2, wire.Registers[1]);
+
+            wire = new FakeInterface();
+            var mini = Ui.Connected(list => new PelbemexExTempMini(1, list, true), wire);
+            mini.Command("WriteDCC", 0.25f, 0.75f);
+            mini.RequestList().Process();
+            Assert.Equal(0.25f, System.BitConverter.ToSingle(System.BitConverter.GetBytes(wire.Registers[524] | wire.Registers[525] << 16), 0));
+        }
+
+        /// <summary>
+        /// A refresh ends once the blocks that the sensor has are read again: CI5413 below
+        /// revision 1.03 has no range block, and PyroMiniBus behind the gateway no calibration
+        /// block, so it also refuses to calibrate without kO.
+        /// </summary>
+        [Fact]
+        public void RefreshEndsWhereABlockIsNotPolled()
+        {
+            var ci = Ui.Connected(list => new PelbemexCI5413(1, list));
+            ci.Command("Refresh");
+            for (int i = 0; i < 10; i++)
+                ci.RequestList().Process();
+            Assert.False((bool)ci.Command("WritePending"));
+
+            var bus = Ui.Connected(list => new PelbemexPyroMiniBus(1, list, 0x1000));
+            bus.Command("Refresh");
+            for (int i = 0; i < 10; i++)
+                bus.RequestList().Process();
+            Assert.False((bool)bus.Command("WritePending"));
+            Assert.Equal(CalibrationStatus.CalibrationOutOfRange, bus.Command("Calibrate", 25f, 50f, 1f, 0.1f, 200f, 1f, 0.5f));
+        }
     }
 }
