@@ -288,7 +288,6 @@ namespace RalsaRo
                 return;
             do
             {
-                _ = _FirstRequest;
                 _FirstRequest = _FirstRequest.next;
             } while (_FirstRequest != null);
         }
