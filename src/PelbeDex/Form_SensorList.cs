@@ -38,7 +38,7 @@ namespace PelbeDex
     private Dialog_UARTparams port_settings;
     /// <summary>
     /// Set when the port dialog is confirmed with OK and never cleared in this form. Until then,
-    /// the LCT485 and PyroMiniBus connects use 9600 8N1.
+    /// the LCT485 and PyroMiniBus connects use 9600 8N1, and PyroCube 9600 8N2.
     /// </summary>
     private bool port_settings_changed = false;
 
@@ -954,8 +954,13 @@ namespace PelbeDex
 
             int i = _connected_port_list.Length - 1;
 
-            // 9600 8N2. The selection handler forces the address to 1 for this model.
-            Modbus MB1 = new Modbus(_port_info.comport, 9600, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.Two, 8, false, false);            // port, baud, parity, stopbits, byte size, dtr, rts
+            // The port dialog's settings once it was confirmed, otherwise 9600 8N2. The selection
+            // handler forces the address to 1 for this model.
+            Modbus MB1;
+            if (port_settings_changed)
+                MB1 = new Modbus(_port_info.comport, port_settings.Baud, port_settings.Parity, port_settings.StopBits, 8, false, false);            // port, baud, parity, stopbits, byte size, dtr, rts
+            else
+                MB1 = new Modbus(_port_info.comport, 9600, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.Two, 8, false, false);            // port, baud, parity, stopbits, byte size, dtr, rts
             InterfaceRequestList IRL = new InterfaceRequestList(MB1);
 
             _connected_port_list[i] = new ConnectedPort(_port_info.description, _port_info.comport, MB1, IRL, true);

@@ -667,6 +667,8 @@ namespace RalsaRo
 			// Requires caldata.kO and data.Transmissivity to already be polled. If either is null,
 			// the nullable cast throws. Vhigh equal to Vlow divides by zero.
 			float NewGain = (float)caldata.kO * (float)data.Transmissivity * (Ehigh * Xhigh - Elow * Xlow) / (Vhigh - Vlow);
+			if (float.IsNaN(NewGain))
+				return CalibrationStatus.CalibrationOutOfRange;
 			// Gain is accepted only within [0.5, 2] and offset only within [-1, 1].
 			if (NewGain > 2)
 				return CalibrationStatus.CalibrationGainHigh;

@@ -631,6 +631,8 @@ namespace RalsaRo
 			Gain *= Ehigh * Th - Elow * Tl;
 			Gain /= Vhigh - Vlow;
 			Gain /= 341760.0F;
+			if (float.IsNaN(Gain))
+				return PelbemexModbusDevice.CalibrationStatus.CalibrationOutOfRange;
 			if (Gain > +2.0) return PelbemexModbusDevice.CalibrationStatus.CalibrationGainHigh;
 			if (Gain < +0.5) return PelbemexModbusDevice.CalibrationStatus.CalibrationGainLow;
 			// The offset is derived from the low point relative to ambient, using the gain just
@@ -721,7 +723,7 @@ namespace RalsaRo
 				{	result += "15:1,";	break;	}
 				case (byte)2:
 				{	result += "30:1,";	break;	}
-				case (byte)4:
+				case (byte)3:
 				{	result += "CF,";	break;	}
 				default:	{	result += "Error,";	break;	}
 			}

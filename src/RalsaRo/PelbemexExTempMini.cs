@@ -803,6 +803,8 @@ namespace RalsaRo
                 return CalibrationStatus.CalibrationOutOfRange;
 
             g = (float)(caldata.kO.Value * ((Ehigh * Xa) - (Elow * Xo)) / (Vhigh - Vlow));
+            if (Single.IsNaN(g))
+                return CalibrationStatus.CalibrationOutOfRange;
             if (g > 2)
                 return CalibrationStatus.CalibrationGainHigh;
             if (g < 0.5)
@@ -839,8 +841,10 @@ namespace RalsaRo
             Xa = 1250f * (1 - 1 / ((10000f / Rhigh) + 1));
 
             // Equal Vlow and Vhigh divide by zero. That yields an infinite gain, which is rejected
-            // as too high, or NaN when Xa equals Xo.
+            // as too high, or NaN when Xa equals Xo, which is out of range.
             g = ((Xa - Xo) / (Vhigh - Vlow));
+            if (Single.IsNaN(g))
+                return CalibrationStatus.CalibrationOutOfRange;
             if (g > 2)
                 return CalibrationStatus.CalibrationGainHigh;
             if (g < 0.5)

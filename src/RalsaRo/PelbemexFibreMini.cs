@@ -724,6 +724,8 @@ namespace RalsaRo
             // Vlow = 1000 gives Gain = 1 * (3000 - 1000) / (3000 - 1000) = 1.0. When Vhigh equals
             // Vlow the float division does not throw; it yields an infinity or NaN.
             Gain = (caldata.kO.Value) * (Ehigh * Lhigh - Elow * Llow) / (Vhigh - Vlow);
+            if (float.IsNaN(Gain))
+                return (CalibrationStatus.CalibrationOutOfRange);
 
             if (Gain > 2.0)
                 return(CalibrationStatus.CalibrationGainHigh);

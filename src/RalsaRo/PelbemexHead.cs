@@ -415,6 +415,10 @@ namespace RalsaRo
             
             /* calculate new gain */
             float newgain = 0.3f * ((Ehigh * Vhigh_c) - (Elow * Vlow_c)) / (Vhigh1 - Vlow1 - (KV2 * (Vhigh2 - Vlow2)));
+            if (Single.IsNaN(newgain))
+            {
+                return CalibrationStatus.CalibrationOutOfRange;
+            }
             if (newgain > 2)
             {
                 /* gain too high */

@@ -868,6 +868,8 @@ namespace RalsaRo
             // kO and Transmissivity are nullable. .Value throws InvalidOperationException when
             // they are null, which is before the first good poll and after ten failed ones.
             gain = (float)data.kO.Value * (float)data.Transmissivity.Value * (Ehigh * Bhigh - Elow * Blow) / (Vhigh - Vlow);
+            if (float.IsNaN(gain))
+                return (CalibrationStatus.CalibrationOutOfRange);
 
             if (gain > 2.0)
                 return (CalibrationStatus.CalibrationGainHigh);
@@ -1268,9 +1270,8 @@ namespace RalsaRo
             {
                 int type;
 
-                // Pass null explicitly to use the polled SenType. An omitted params list arrives
-                // as an empty array rather than null, and args[0] then throws.
-                if (args == null)
+                // With no args (or null), the polled SenType is used.
+                if (args == null || args.Length == 0)
                     type = data.SenType;
                 else
                     type = (int)args[0];

@@ -520,8 +520,10 @@ namespace RalsaRo
 
 
             // Vhigh equal to Vlow makes this divide by zero. The result is then infinity or NaN;
-            // infinity is caught by the gain checks, but NaN fails both checks and goes on.
+            // infinity is caught by the gain checks, and NaN (two equal points) is out of range.
             Gain = ((float)caldata.kO * (Ehigh * V_h - Elow * V_l)) / (Vhigh - Vlow);
+            if (float.IsNaN(Gain))
+                return CalibrationStatus.CalibrationOutOfRange;
             if (Gain > 2)
                 return CalibrationStatus.CalibrationGainHigh;
             else if (Gain < 0.5)

@@ -461,8 +461,12 @@ namespace RalsaRo
 			}
             // Gain scales the radiance difference between the two points by kO over the signal
             // difference; Vhigh equal to Vlow divides by zero and gives infinity or NaN. An
-            // infinite result hits the gain-high check, while NaN passes both gain checks.
+            // infinite result hits the gain-high check, and NaN is out of range.
             float Gain = (float)(caldata.kO * (Ehigh * BBhigh - Elow * BBlow) / (Vhigh - Vlow));
+            if (float.IsNaN(Gain))
+            {
+                return CalibrationStatus.CalibrationOutOfRange;
+            }
 			// Accepted gain is 0.5 to 2.0 and accepted offset is -1.0 to 1.0; anything outside
 			// returns a status and writes nothing.
 			if( Gain > 2.0F )

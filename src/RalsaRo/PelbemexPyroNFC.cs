@@ -1219,8 +1219,12 @@ namespace RalsaRo
 
             // Gain is kO times the emissivity-weighted table-voltage span, divided by the measured
             // span. If Vhigh equals Vlow this divides by zero, giving infinity or NaN. Infinity is
-            // then rejected as gain-high, but NaN passes both comparisons.
+            // then rejected as gain-high, and NaN as out of range.
             NewGain = ((float)caldata.kO * (float)(Ehigh * Vathigh - Elow * Vatlow)) / (float)(Vhigh - Vlow);
+            if (float.IsNaN(NewGain))
+            {
+                return (CalibrationStatus.CalibrationOutOfRange);
+            }
 
             if (NewGain > 2.0f)
             {

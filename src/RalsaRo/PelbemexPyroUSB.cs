@@ -610,6 +610,9 @@ namespace RalsaRo {
 				// kO 1, transmissivity 1, a signal difference of 1.2 and a voltage difference of
 				// 1.0, the gain is 1.2.
 				tmp = (Single)caldata.kO * (Single)data.Transmissivity * (Ehigh * T_HighSS - Elow* T_LowSS) / (Vhigh - Vlow);
+				if (Single.IsNaN (tmp)) {
+					return CalibrationStatus.CalibrationOutOfRange;
+				}
 				// Accepted gain is 0.5 to 2.0 inclusive.
 				if (tmp > 2.0f) {
 					return CalibrationStatus.CalibrationGainHigh;
@@ -637,6 +640,9 @@ namespace RalsaRo {
 					return CalibrationStatus.CalibrationOutOfRange;
 				}
 				tmp = (Single)caldata.kO * (Single)data.Transmissivity * (Ehigh * T_HighSS - Elow* T_LowSS) / (Vhigh - Vlow);
+				if (Single.IsNaN (tmp)) {
+					return CalibrationStatus.CalibrationOutOfRange;
+				}
 				if (tmp > 2.0f) {
 					return CalibrationStatus.CalibrationGainHigh;
 				}
@@ -661,6 +667,9 @@ namespace RalsaRo {
 					return CalibrationStatus.CalibrationOutOfRange;
 				}
 				tmp = (Single)caldata.kO * (Single)data.Transmissivity * (Ehigh * T_HighSS - Elow* T_LowSS) / (Vhigh - Vlow);
+				if (Single.IsNaN (tmp)) {
+					return CalibrationStatus.CalibrationOutOfRange;
+				}
 				if (tmp > 2.0f) {
 					return CalibrationStatus.CalibrationGainHigh;
 				}
@@ -1233,9 +1242,10 @@ namespace RalsaRo {
 
 			//***************************************************
 			else if (string.Equals(command, "GetFixedTemperatureRanges")) {
-        // With args null, the device's own type is used. Otherwise args[0] must be a boxed Int32.
+        // With no args (or null), the device's own type is used. Otherwise args[0] must be a
+        // boxed Int32.
         Int32 SenType;
-        if (args == null) {
+        if (args == null || args.Length == 0) {
 					SenType = data.SenType;
         }
         else {
@@ -1319,7 +1329,7 @@ namespace RalsaRo {
 				}
         else if (data.SenType == 23) {             // PyroUSB 5
 					return new PelbemexTemperatureRange[] {
-						new PelbemexTemperatureRange ("GHT", 45.0f, 300.0f),
+						new PelbemexTemperatureRange ("GHT", 200.0f, 1650.0f),
 					};
 				}
         else if (data.SenType == 25) {        // Ci5413
@@ -1360,18 +1370,18 @@ namespace RalsaRo {
       }
       //***************************************************
       else if (string.Equals(command, "GetFOVs")) {
-        // With args null, type and range come from the device, and a null args[1] (no range list
-        // shown) leaves the range to the device. Otherwise both args[0] and args[1]
+        // With no args (or null), type and range come from the device, and a null args[1] (no
+        // range list shown) leaves the range to the device. Otherwise both args[0] and args[1]
         // must be boxed Int32.
         Int32 SenType;
-        if (args == null) {
+        if (args == null || args.Length == 0) {
 					SenType = data.SenType;
         }
         else {
 					SenType = (Int32)args[0];
         }
         Int32 SensorRange;
-        if (args == null || args[1] == null) {
+        if (args == null || args.Length == 0 || args[1] == null) {
 					SensorRange = data.SensorRange;
         }
         else {

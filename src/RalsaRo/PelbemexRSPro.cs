@@ -867,6 +867,10 @@ namespace RalsaRo
             // If Vhigh equals Vlow and the numerator is non-zero, g is infinite and the range
             // checks reject it.
             float g = ((float)caldata.kO * (float)data.Transmissivity * (Ehigh * Thj - Elow * Tcj) / (Vhigh - Vlow));
+            if (float.IsNaN(g))
+            {
+                return CalibrationStatus.CalibrationOutOfRange;
+            }
             // Accepted gain is from 0.5 to 2.0 inclusive.
             if (g > 2.0)
             {

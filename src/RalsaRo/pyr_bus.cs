@@ -614,6 +614,10 @@ namespace RalsaRo
             // change in measured voltage. If Vhigh equals Vlow, the result is infinite or NaN. An
             // infinite gain fails the range check above 2.0.
             float Gain = (float)caldata.kO * (Ehigh * LookUpThighC - Elow * LookUpTlowC) / (Vhigh - Vlow);
+            if (float.IsNaN(Gain))
+            {
+                return CalibrationStatus.CalibrationOutOfRange;
+            }
 
             if (Gain > 2.0)
             {

@@ -70,6 +70,21 @@ namespace PelbeDex.Tests
         }
 
         /// <summary>
+        /// Two equal calibration points give no gain, so the calibration is refused.
+        /// </summary>
+        [Fact]
+        public void PyroMiniRefusesTwoEqualCalibrationPoints()
+        {
+            var wire = new FakeInterface();
+            SetPyroMini(wire, 0x3E, 0x48, 1000);            // kO = 1
+            var device = PyroMini(wire, new InterfaceRequestList(wire));
+
+            var result = device.Command("Calibrate", 25f, 100f, 1f, 0.5f, 100f, 1f, 0.5f);
+
+            Assert.Equal(CalibrationStatus.CalibrationOutOfRange, result);
+        }
+
+        /// <summary>
         /// A PyroMiniBus compensation write lands in registers 5-7 and is read back by the next poll.
         /// </summary>
         [Fact]
@@ -160,6 +175,28 @@ namespace PelbeDex.Tests
 
             Assert.Equal(1.25f, (float)device.Get("Gain"));
             Assert.Equal(1001u, (uint)device.Get("PCB_SerialNo"));
+        }
+
+        /// <summary>
+        /// A sensor's own codes name what it holds: ExTemp's calibration record names field of
+        /// view 3 close focus, as its list does, and PyroUSB 5.1 lists its fields of view with no
+        /// type passed and its range as RangeMin and RangeMax give it.
+        /// </summary>
+        [Fact]
+        public void SensorsAnswerForTheirOwnCodes()
+        {
+            var wire = new FakeInterface();
+            wire.Registers[2] = 0x0300;                     // ExTemp SenFOV 3, byte 5
+            var extemp = Ui.Connected(list => new PelbemexExTemp(125, list), wire);
+            Assert.Contains(",CF,", (string)extemp.Command("GetCalRecord"));
+
+            wire = new FakeInterface();
+            wire.Registers[0] = 23;                         // PyroUSB 5.1
+            var usb = Ui.Connected(list => new PelbemexPyroUSB(1, list), wire);
+            Assert.Single((PelbemexFieldOfView[])usb.Command("GetFOVs"));
+            var range = ((PelbemexTemperatureRange[])usb.Command("GetTemperatureRanges", null)).Single();
+            Assert.Equal((float)usb.Get("RangeMin"), range.RangeLow);
+            Assert.Equal((float)usb.Get("RangeMax"), range.RangeHigh);
         }
 
         /// <summary>

@@ -1,6 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using RalsaRo;
 using Xunit;
@@ -48,6 +51,34 @@ namespace PelbeDex.Tests
                 Assert.True(wire.Disposed);
                 Assert.Empty(window.Controls.OfType<SensorPanel_PyroMiniBus>());
                 Assert.Single(window.Controls.OfType<Panel_Splash>());
+            }
+        }
+
+        /// <summary>
+        /// The sensor list opens PyroCube's port with the settings confirmed in its port dialog.
+        /// The form's worker is swapped for an idle one, so only the port that Apply builds is
+        /// looked at.
+        /// </summary>
+        [Fact]
+        public void SensorListOpensPyroCubeWithTheConfirmedPortSettings()
+        {
+            const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            ConnectedPort[] ports = null;
+            using (var form = new Form_SensorList())
+            {
+                form.ShowForm((d, p) => { }, new PortInfo("", "/dev/ttyUSB99", "", null), ref ports);
+                Ui.Find<ListView>(form, "listView1").Items.Cast<ListViewItem>().Single(r => r.Text == OEM_Info.OEM.PyroCube).Selected = true;
+                ((Dialog_UARTparams)typeof(Form_SensorList).GetField("port_settings", field).GetValue(form)).Setup(19200, Parity.Even, StopBits.One);
+                typeof(Form_SensorList).GetField("port_settings_changed", field).SetValue(form, true);   // OK in the dialog
+                typeof(Form_SensorList).GetField("backgroundWorker1", field).SetValue(form, new BackgroundWorker());
+
+                Ui.Call(form, "ApplyButton_Click", form, EventArgs.Empty);
+
+                var port = ((ConnectedPort[])typeof(Form_SensorList).GetField("_connected_port_list", field).GetValue(form)).Single();
+                Assert.Equal(19200, typeof(Modbus).GetField("_Baud", field).GetValue(port.pelbemex_interface));
+                Assert.Equal(Parity.Even, typeof(Modbus).GetField("_Parity", field).GetValue(port.pelbemex_interface));
+                Assert.Equal(StopBits.One, typeof(Modbus).GetField("_StopBits", field).GetValue(port.pelbemex_interface));
+                port.Dispose();
             }
         }
 
