@@ -609,10 +609,10 @@ namespace RalsaRo
             // written. The calculation needs Vhigh different from Vlow.
             float GainSH = (float)(caldata.kO * data.Transmissivity)  * (float)(Ehigh * Thigh2 - Elow * Tlow2) /
                 ((float)Vhigh - (float)Vlow);
-                if (float.IsNaN(GainSH))
-                {
-                    return CalibrationStatus.CalibrationOutOfRange;
-                }
+            if (float.IsNaN(GainSH))
+            {
+                return CalibrationStatus.CalibrationOutOfRange;
+            }
 
             if (GainSH > 2.0)
             {
